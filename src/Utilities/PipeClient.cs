@@ -1,0 +1,45 @@
+using System;
+using System.IO.Pipes;
+using System.Text;
+
+namespace Galrivik.VPN.UI.Utilities
+{
+    internal class PipeClient
+    {
+        public void Send(string SendStr, string PipeName, int TimeOut = 1000)
+        {
+            try
+            {
+                NamedPipeClientStream pipeClient = new NamedPipeClientStream(".", PipeName, PipeDirection.Out, PipeOptions.Asynchronous);
+
+                pipeClient.Connect(TimeOut);
+
+                byte[] _buffer = Encoding.UTF8.GetBytes(SendStr);
+                pipeClient.BeginWrite(_buffer, 0, _buffer.Length, AsyncSend, pipeClient);
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+        private void AsyncSend(IAsyncResult iar)
+        {
+            try
+            {
+                // Get pipe
+                NamedPipeClientStream pipeStream = (NamedPipeClientStream)iar.AsyncState;
+
+                // End write
+                pipeStream.EndWrite(iar);
+                pipeStream.Flush();
+                pipeStream.Close();
+                pipeStream.Dispose();
+            }
+            catch (System.Exception)
+            {
+            }
+        }
+
+
+    }
+}
