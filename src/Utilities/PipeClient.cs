@@ -6,7 +6,7 @@ namespace Galrivik.VPN.UI.Utilities
 {
     internal class PipeClient
     {
-        public void Send(string SendStr, string PipeName, int TimeOut = 1000)
+        public bool Send(string SendStr, string PipeName, int TimeOut = 1000)
         {
             try
             {
@@ -16,9 +16,11 @@ namespace Galrivik.VPN.UI.Utilities
 
                 byte[] _buffer = Encoding.UTF8.GetBytes(SendStr);
                 pipeClient.BeginWrite(_buffer, 0, _buffer.Length, AsyncSend, pipeClient);
+                return true;
             }
             catch (System.Exception)
             {
+                return false;
             }
         }
 

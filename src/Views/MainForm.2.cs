@@ -1,10 +1,4 @@
-using Atom.SDK.Core;
-using Atom.SDK.Core.Web;
-using Atom.SDK.Core.Web.Http;
 using Atom.SDK.Net;
-using Galrivik.VPN.UI.Controllers;
-using Galrivik.VPN.UI.Models.MyVPNModel;
-using Galrivik.VPN.UI.Models.TransferListModel;
 using Galrivik.VPN.UI.SDK;
 using Galrivik.VPN.UI.Utilities;
 using System;
@@ -16,8 +10,6 @@ using System.ServiceProcess;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Galrivik.VPN.UI.Properties;
-using Galrivik.VPN.UI.SDK.Exceptions;
-using ErrorKind = Atom.SDK.Core.ErrorKind;
 using Microsoft.Win32;
 
 namespace Galrivik.VPN.UI.Views
@@ -89,7 +81,7 @@ namespace Galrivik.VPN.UI.Views
             //
             // ((tab wait))
             //
-            this.tabWait.Text = AppProperties.Localization.GetKey("frm.main.tab.wait.tex");
+            this.tabWait.Text = AppProperties.Localization.GetKey("frm.main.tab.wait.text");
             this.lnkDownloadInstaller.Text = AppProperties.Localization.GetKey("frm.main.tab.settings.lnk.download.installer.text");
             this.lblWaitError.Text = AppProperties.Localization.GetKey("frm.main.tab.wait.lbl.error.text");
 
@@ -197,7 +189,7 @@ namespace Galrivik.VPN.UI.Views
             // //
             // ((tab wait))
             // //
-            this.tabWait.Tag = "frm.main.tab.wait.tex";
+            this.tabWait.Tag = "frm.main.tab.wait.text";
             this.lnkDownloadInstaller.Tag = "frm.main.tab.settings.lnk.download.installer.text";
             this.lblWaitError.Tag = "frm.main.tab.wait.lbl.error.text";
 

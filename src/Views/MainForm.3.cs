@@ -1,7 +1,4 @@
-using AppResources;
-using AppResources.Locale;
 using Atom.SDK.Core.Enumerations;
-using Atom.SDK.PerformanceData;
 using Galrivik.VPN.UI.SDK;
 using Galrivik.VPN.UI.Utilities;
 using System;
@@ -549,7 +546,7 @@ namespace Galrivik.VPN.UI.Views
                 {
                     try
                     {
-                        ApiRequest api = new ApiRequest("https://api.service.example/");
+                        ApiRequest api = new ApiRequest(AppProperties.ApiUrl);
 
                         // The password is Base64-encoded before it is added to the login call.
                         api.AddMethod(ApiRequest.MethodLogin(userEmail, AppProperties.Base64Encode(userPassword)));

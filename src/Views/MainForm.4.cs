@@ -8,13 +8,11 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using Atom.SDK.Core.Models;
 using Atom.SDK.Core.Enumerations;
-using Atom.Core.Models;
 using System.Diagnostics;
 using System.Resources;
 using System.ServiceProcess;
 using Atom.SDK.Net;
 using Microsoft.Win32;
-using Atom.Core;
 using Newtonsoft.Json.Linq;
 using System.Management;
 using Galrivik.VPN.UI.Utilities;
@@ -507,7 +505,7 @@ namespace Galrivik.VPN.UI.Views
 		{
 			try
 			{
-				ApiRequest apiRequest = new ApiRequest("https://api.service.example/");
+				ApiRequest apiRequest = new ApiRequest(AppProperties.ApiUrl);
 
 				// Check an existing DwdID only once: DwdIDCons is set to "1" after any definite
 				// answer, so later starts skip the check.
@@ -660,7 +658,7 @@ namespace Galrivik.VPN.UI.Views
 
                 if (sendNotif)
 				{
-					ApiRequest apiRequest = new ApiRequest("https://api.service.example/");
+					ApiRequest apiRequest = new ApiRequest(AppProperties.ApiUrl);
 					apiRequest.AddMethod(ApiRequest.MethodSendNotification());
 					ApiResponse apiResponse = apiRequest.ApiCallDispatch();
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Galrivik.VPN.UI.Properties;
 using Galrivik.VPN.UI.SDK;
 using Galrivik.VPN.UI.Utilities;
-using Galrivik.VPN.UI.Windows;
 
 namespace Galrivik.VPN.UI.Views
 {
@@ -352,7 +351,7 @@ namespace Galrivik.VPN.UI.Views
                 {
                     try
                     {
-                        var api = new ApiRequest("https://api.service-host.example/");
+                        var api = new ApiRequest(AppProperties.ApiUrl);
                         // The password goes to the signup call Base64-encoded, not as plain text.
                         api.AddMethod(ApiRequest.MethodSignup(userEmail, AppProperties.Base64Encode(userPassword)));
 
@@ -869,7 +868,7 @@ namespace Galrivik.VPN.UI.Views
             {
                 try
                 {
-                    var api = new ApiRequest("https://api.service-host.example/");
+                    var api = new ApiRequest(AppProperties.ApiUrl);
                     api.AddMethod(ApiRequest.MethodCheckForUpdate());
 
                     var response = new ApiResponse();

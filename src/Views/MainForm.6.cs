@@ -1,7 +1,5 @@
-using Galrivik.VPN.UI.Enums;
 using Galrivik.VPN.UI.Properties;
 using Galrivik.VPN.UI.SDK;
-using Galrivik.VPN.UI.SDK.Models;
 using Galrivik.VPN.UI.Utilities;
 
 using System;
@@ -10,7 +8,6 @@ using System.IO.Compression;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using Galrivik.VPN.UI.Models;
 using System.Threading.Tasks;
 
 namespace Galrivik.VPN.UI.Views
@@ -132,7 +129,7 @@ namespace Galrivik.VPN.UI.Views
             try
             {
 
-                var _api = new ApiRequest("https://api.dralator.example/");
+                var _api = new ApiRequest(AppProperties.ApiUrl);
                 _api.AddMethod(ApiRequest.MethodCheckPaid());
                 _api.AddMethod(ApiRequest.MethodGetUserOffer());
                 var result = _api.ApiCallDispatch();

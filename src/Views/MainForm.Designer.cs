@@ -12,6 +12,22 @@ namespace Galrivik.VPN.UI.Views
             internal const int SIGNUP = 5;
             internal const int ACTIVATE = 6;                
         }
+
+        /// <summary>
+        /// The pages of tabControlMain, by the TABS indexes above.
+        /// </summary>
+        enum TabControlMainPages
+        {
+            PageSignIn = TABS.SIGNIN,
+            PageConnect = TABS.CONNECT,
+            PageWaitDialog = TABS.WAIT,
+            PageSignup = TABS.SIGNUP,
+            PageActivateDialog = TABS.ACTIVATE,
+        }
+
+        private void InitializeComponent()
+        {
+        }
     
         public delegate void PipeMessageDelegate(string NewMessage);
 

@@ -6,9 +6,7 @@ using System.Drawing;
 using Galrivik.VPN.UI.SDK;
 using Galrivik.VPN.UI.Utilities;
 
-using Galrivik.VPN.UI.Utilities.Api;
 using System.Net.NetworkInformation;
-using Galrivik.VPN.UI.Utilities.Http;
 using Newtonsoft.Json;
 using System.Threading;
 using System.Drawing.Drawing2D;
