@@ -15,7 +15,9 @@ namespace Galrivik.VPN.UI.Utilities
                 pipeClient.Connect(TimeOut);
 
                 byte[] _buffer = Encoding.UTF8.GetBytes(SendStr);
-                pipeClient.BeginWrite(_buffer, 0, _buffer.Length, AsyncSend, pipeClient);
+                // The write is ended here, before Send returns, so a process that ends right after
+                // sending does not lose the message.
+                AsyncSend(pipeClient.BeginWrite(_buffer, 0, _buffer.Length, null, pipeClient));
                 return true;
             }
             catch (System.Exception)

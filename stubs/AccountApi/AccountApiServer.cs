@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -115,6 +116,7 @@ namespace DralaTor.Stubs.AccountApi
             }
         }
 
+        // Reads the settings of AccountApi.exe.config, even when a test hosts this class.
         private static KeyValueConfigurationCollection LoadSettings()
         {
             try
@@ -123,14 +125,13 @@ namespace DralaTor.Stubs.AccountApi
             }
             catch (ConfigurationException)
             {
-                return null;
+                return new KeyValueConfigurationCollection();
             }
         }
 
         private static string Setting(KeyValueConfigurationCollection settings, string key, string fallback)
         {
-            KeyValueConfigurationElement entry = settings == null ? null : settings[key];
-            return entry != null ? entry.Value : fallback;
+            return settings[key] != null ? settings[key].Value : fallback;
         }
 
         private void Listen(HttpListener current)
@@ -311,18 +312,12 @@ namespace DralaTor.Stubs.AccountApi
 
         private Account FindAccount(Caller caller)
         {
-            if (caller.Uuid != null)
+            Account bound = caller.Uuid == null ? null : accounts.Values.FirstOrDefault(a => a.Uuid == caller.Uuid);
+            if (bound == null && caller.Dwdid != null)
             {
-                foreach (Account account in accounts.Values)
-                {
-                    if (account.Uuid == caller.Uuid)
-                    {
-                        return account;
-                    }
-                }
+                devices.TryGetValue(caller.Dwdid, out bound);
             }
-            Account bound;
-            return caller.Dwdid != null && devices.TryGetValue(caller.Dwdid, out bound) ? bound : null;
+            return bound;
         }
 
         private void Bind(Account account, Caller caller)

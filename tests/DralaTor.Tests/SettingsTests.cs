@@ -1,0 +1,200 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Galrivik.VPN.UI;
+using Galrivik.VPN.UI.Utilities;
+using Galrivik.VPN.UI.Views;
+using Microsoft.Win32;
+using Xunit;
+
+namespace DralaTor.Tests
+{
+    public class SettingsTests : TestApp
+    {
+        private bool Checked(string box)
+        {
+            return Ui(() => Get<CheckBox>(box).Checked);
+        }
+
+        [Fact]
+        public void EachSettingIsStoredAndReadBackOnTheNextStart()
+        {
+            Start();
+            string email = CreateAccount("pw");
+            SignInAs(email, "pw");
+            Click("btnSettings");
+            Assert.Equal(Settings, Page);
+            Assert.Equal(email, Text("lblEmailAddress"));
+            Assert.Equal("Version " + AppProperties.GetApplicationVersion(), Text("lblVersion"));
+            Assert.Equal("Limited to 50 MB/day", Text("lblAccountTypeValue"));
+            Assert.True(Checked("chkRunInBackground"));
+
+            Click("chkStart");
+            Click("chkMinimize");
+            Click("chkRunInBackground");
+            AppProperties.IsPaidUser = true;
+            Click("chkKillSwitch");
+            Dispose();
+
+            AppProperties.IsPaidUser = true;
+            Start();
+            Click("btnSettings");
+            Assert.True(Checked("chkStart"));
+            Assert.True(Checked("chkMinimize"));
+            Assert.False(Checked("chkRunInBackground"));
+            Assert.True(Checked("chkKillSwitch"));
+            Assert.False(string.IsNullOrEmpty(AppProperties.GetStartup()));
+        }
+
+        [Fact]
+        public void KillSwitchOfAnUnpaidAccountAsksToUpgradeInstead()
+        {
+            Start();
+            Ui(() => Form.BeginInvoke(new Action(() => Call(Get<CheckBox>("chkKillSwitch"), "OnClick", EventArgs.Empty))));
+            WaitUntil(() => Application.OpenForms.Cast<Form>().Any(f => f != Form && f.Text == "DralaTor"));
+            Ui(() => Application.OpenForms.Cast<Form>().First(f => f != Form && f.Text == "DralaTor").Close());
+            Assert.False(Checked("chkKillSwitch"));
+            Assert.Null(AppProperties.GetAppRegString(AppProperties.RegKeys.KILLSWITCH));
+        }
+
+        [Fact]
+        public void PickingTheOtherLanguageRelabelsTheWindowAndIsKept()
+        {
+            Start();
+            Click("btnSettings");
+            var languages = Ui(() => Get<ComboBox>("cmbLanguages").Items.Cast<string>().OrderBy(x => x).ToArray());
+            Assert.Equal(new[] { "Deutsch", "English" }, languages);
+
+            Ui(() => Get<ComboBox>("cmbLanguages").SelectedItem = "Deutsch");
+            string german = new Localization(1031).GetKey("frm.main.btn.signin.text");
+            Assert.NotEqual("Sign in", german);
+            Assert.Equal(german, Text("btnSignIn"));
+            Assert.Equal("1031", AppProperties.GetAppRegString(AppProperties.RegKeys.LANGUAGEID));
+            Dispose();
+
+            Start();
+            Assert.Equal(german, Text("btnSignIn"));
+        }
+
+        [Fact]
+        public void CloseHidesToTheTrayOrExitsAndTheTrayMenuOpensAndExits()
+        {
+            Start();
+            Click("btnClose");
+            Assert.False(Ui(() => Form.Visible));
+            var menu = Ui(() => Get<NotifyIcon>("notifyIconSystray").ContextMenu);
+            Ui(() => menu.MenuItems[0].PerformClick());
+            Assert.True(Ui(() => Form.Visible));
+
+            Click("btnMinimize");
+            Assert.Equal(FormWindowState.Minimized, Ui(() => Form.WindowState));
+            Ui(() => Call(Form, "notifyIconSystray_MouseDoubleClick", null, null));
+            Assert.Equal(FormWindowState.Normal, Ui(() => Form.WindowState));
+
+            Ui(() => menu.MenuItems[1].PerformClick());
+            WaitUntil(() => Form.IsDisposed);
+            Dispose();
+
+            AppProperties.SetAppRegString(AppProperties.RegKeys.RUNINBACKGROUND, "false");
+            Start();
+            Click("btnClose");
+            WaitUntil(() => Form.IsDisposed);
+        }
+
+        [Fact]
+        public void OfferAndTrialRemindersShowAndDontShowAgainIsKept()
+        {
+            Api.OfferPrice = "4.99";
+            Start();
+            string email = CreateAccount("pw");
+            SignInAs(email, "pw");
+            Ui(() => Call(Form, "tmrTrialReminder_Tick", null, EventArgs.Empty));
+            WaitUntil(() => OpenForm<OfferForm>() != null);
+
+            Api.OfferPrice = "";
+            Api.SetAccountStatus(email, false, "trial", "2027-01-01", "3");
+            Ui(() => Set("lastCheckPaid", DateTime.MinValue));
+            Ui(() => Call(Form, "tmrTrialReminder_Tick", null, EventArgs.Empty));
+            WaitUntil(() => OpenForm<TrialReminder>() != null);
+            var reminder = OpenForm<TrialReminder>();
+            Ui(() => Call(reminder.Controls.Find("chkDontShow", true).Single(), "OnClick", EventArgs.Empty));
+            Assert.False(AppProperties.ShowTrialReminder);
+            Assert.Equal("false", AppProperties.GetAppRegString(AppProperties.RegKeys.SHOWTRIALREMINDER));
+        }
+
+        [Fact]
+        public void AfterTheBuyPageOpensThePaidStatusIsPolledUntilPaid()
+        {
+            Start();
+            string email = CreateAccount("pw");
+            SignInAs(email, "pw");
+            Set("userOpenedBP", true);
+            Api.SetAccountStatus(email, true, "paid", "2027-01-01", "200");
+            Ui(() => Call(Form, "MainForm_Activated", null, EventArgs.Empty));
+            Assert.True(Ui(() => Get<Timer>("tmrBP").Enabled));
+            WaitUntil(() => AppProperties.AccountType == "paid");
+            Ui(() => Call(Form, "tmrBP_Tick", null, EventArgs.Empty));
+            Assert.False(Ui(() => Get<Timer>("tmrBP").Enabled));
+            Assert.False(Get<bool>("userOpenedBP"));
+            Assert.False(Visible("lnkGoUnlimited"));
+        }
+
+        [Fact]
+        public void WifiWarningOpensTheWindowAndDontShowAgainIsKept()
+        {
+            Start();
+            Ui(() => Call(Form, "MinimizeToSystray"));
+            var wifi = Ui(() =>
+            {
+                var form = new WifiForm();
+                form.UserClickedOpen += (s, e) => Call(Form, "WifiForm_UserClickedOpen", s, e);
+                form.Show();
+                return form;
+            });
+            Ui(() => Call(wifi.Controls.Find("chkDontShow", true).Single(), "OnClick", EventArgs.Empty));
+            Ui(() => Call(wifi.Controls.Find("btnActivate", true).Single(), "OnClick", EventArgs.Empty));
+            Assert.True(Ui(() => Form.Visible));
+            Assert.Equal("false", AppProperties.GetAppRegString(AppProperties.RegKeys.SHOWWIFIWARNING));
+            Dispose();
+
+            Start();
+            Assert.False(AppProperties.ShowWifiWarning);
+        }
+
+        [Fact]
+        public void WebLinksAskTheBrowserOrSayItCannotOpen()
+        {
+            Start();
+            Click("lnkForgotPwd");
+            Assert.Equal("Can't open browser!", Text("lblErrorMessage"));
+            Assert.True(Visible("lblErrorMessage"));
+
+            string bin = Path.Combine(Path.GetTempPath(), "dralator-browser");
+            string opened = Path.Combine(bin, "opened.txt");
+            Directory.CreateDirectory(bin);
+            File.Delete(opened);
+            File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            Syscall_chmod(Path.Combine(bin, "xdg-open"));
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
+            try
+            {
+                Ui(() => Get<TabControl>("tabControlMain").SelectedIndex = Activate);
+                Click("btnActivate");
+                WaitUntil(() => File.Exists(opened));
+                Assert.Equal(AppProperties.BuyPageUrl + "?source=excedeed_popup", File.ReadAllText(opened).Trim());
+                Assert.False(Visible("lblActivateErrorMessage"));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("PATH", path);
+            }
+        }
+
+        private static void Syscall_chmod(string file)
+        {
+            System.Diagnostics.Process.Start("chmod", "+x " + file).WaitForExit();
+        }
+    }
+}
