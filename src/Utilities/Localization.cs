@@ -28,7 +28,7 @@ namespace Galrivik.VPN.UI.Utilities
             {
                 if (Locales.Count > 1)
                 {
-                    var sr = new StreamReader(Path.Combine(Application.StartupPath, LocalizationsFolder, "res" + LanguageId + ".ini"));
+                    var sr = new StreamReader(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LocalizationsFolder, "res" + LanguageId + ".ini"));
                     string line;
 
                     while ((line = sr.ReadLine()) != null)
@@ -61,7 +61,7 @@ namespace Galrivik.VPN.UI.Utilities
         {
             try
             {
-                var ResFiles = Directory.GetFiles(Path.Combine(Application.StartupPath, LocalizationsFolder), "*.ini");
+                var ResFiles = Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, LocalizationsFolder), "*.ini");
                 if (ResFiles.Length == 0)
                 {
                     Locales.Add(new KeyValuePair<int, string>(this.LanguageId, "English"));

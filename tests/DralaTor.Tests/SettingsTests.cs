@@ -124,6 +124,20 @@ namespace DralaTor.Tests
         }
 
         [Fact]
+        public void TrialReminderPicksItsMessageByAccountTypeAndDaysLeft()
+        {
+            AppProperties.Localization = new Localization(1033);
+            Assert.Equal(new[] { "Trial expired", AppProperties.Localization.GetKey("frm.trial.reminder.exceeded.message.trial.expired") },
+                TrialReminder.ReminderTexts("0", "trial-expired"));
+            Assert.Equal("Subscription expired", TrialReminder.ReminderTexts("5", "paid-expired")[0]);
+            Assert.Equal(AppProperties.Localization.GetKey("frm.trial.reminder.exceeded.message.today"), TrialReminder.ReminderTexts("", "trial")[1]);
+            Assert.Equal(new[] { "1 Day Remaining", AppProperties.Localization.GetKey("frm.trial.reminder.exceeded.message.tomorrow") },
+                TrialReminder.ReminderTexts("1", "trial"));
+            Assert.Equal("3 Days Remaining", TrialReminder.ReminderTexts("3", "trial")[0]);
+            Assert.Contains(" 3 days", TrialReminder.ReminderTexts("3", "trial")[1]);
+        }
+
+        [Fact]
         public void AfterTheBuyPageOpensThePaidStatusIsPolledUntilPaid()
         {
             Start();
@@ -175,7 +189,7 @@ namespace DralaTor.Tests
             Directory.CreateDirectory(bin);
             File.Delete(opened);
             File.WriteAllText(Path.Combine(bin, "xdg-open"), "#!/bin/sh\necho \"$1\" > " + opened + "\n");
-            Syscall_chmod(Path.Combine(bin, "xdg-open"));
+            MakeExecutable(Path.Combine(bin, "xdg-open"));
             string path = Environment.GetEnvironmentVariable("PATH");
             Environment.SetEnvironmentVariable("PATH", bin + ":" + path);
             try
@@ -192,7 +206,7 @@ namespace DralaTor.Tests
             }
         }
 
-        private static void Syscall_chmod(string file)
+        private static void MakeExecutable(string file)
         {
             System.Diagnostics.Process.Start("chmod", "+x " + file).WaitForExit();
         }
