@@ -151,6 +151,8 @@ namespace Galrivik.VPN.UI.Utilities
 
             httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
             var result = new StreamReader(httpResponse.GetResponseStream()).ReadToEnd();
+            // Closing the response frees its connection: only two may be open to one host.
+            httpResponse.Close();
             return JsonConvert.DeserializeObject<ApiResponse>(result);
         }
 

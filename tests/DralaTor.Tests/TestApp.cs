@@ -39,17 +39,20 @@ namespace DralaTor.Tests
             Api.Start(port);
             AppProperties.ApiUrl = "http://127.0.0.1:" + port + "/";
 
+            // The UI thread must not touch this class's statics while this constructor runs.
             var ready = new ManualResetEvent(false);
+            Control control = null;
             var thread = new Thread(() =>
             {
-                marshal = new Control();
-                marshal.CreateControl();
+                control = new Control();
+                control.CreateControl();
                 ready.Set();
                 Application.Run();
             }) { IsBackground = true };
             thread.SetApartmentState(ApartmentState.STA);
             thread.Start();
             ready.WaitOne();
+            marshal = control;
         }
 
         protected TestApp()
