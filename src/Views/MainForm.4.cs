@@ -736,6 +736,7 @@ namespace Galrivik.VPN.UI.Views
             lblWaitError.Visible = true;
             tabControlMain.SelectedIndex = 4;
             StartTrialReminder();
+            CheckInstalls();
             Task.Run(new Action(()=>
             {
                 try

@@ -157,14 +157,13 @@ namespace Atom.SDK.Net
                 }
             }
 
-            DialErrorType dialError;
             if (string.IsNullOrEmpty(error))
             {
                 Connected?.Invoke(this, EventArgs.Empty);
             }
-            else if (Enum.TryParse(error, out dialError))
+            else if (Enum.IsDefined(typeof(DialErrorType), error))
             {
-                DialError?.Invoke(this, new DialErrorEventArgs { ErrorType = dialError });
+                DialError?.Invoke(this, new DialErrorEventArgs { ErrorType = (DialErrorType)Enum.Parse(typeof(DialErrorType), error) });
             }
             else
             {

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Windows.Forms;
 using Galrivik.VPN.UI;
 using Galrivik.VPN.UI.Utilities;
 using Galrivik.VPN.UI.Views;
@@ -11,14 +12,13 @@ namespace DralaTor.Tests
         [Fact]
         public void StartShowsWaitPageThenSignInOrConnectForAStoredAccount()
         {
-            Form = Ui(() =>
+            string shown = Ui(() =>
             {
-                var form = new MainForm();
-                form.Show();
-                return form;
+                Form = new MainForm();
+                Form.Show();
+                return Get<TabControl>("tabControlMain").SelectedIndex + " " + Text("lblWaitError");
             });
-            Assert.Equal(Wait, Page);
-            Assert.Equal("Initializing ...", Text("lblWaitError"));
+            Assert.Equal(Wait + " Initializing ...", shown);
             WaitUntil(() => Page != Wait);
             Assert.Equal(SignIn, Page);
             Dispose();
