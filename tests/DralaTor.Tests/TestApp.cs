@@ -26,6 +26,7 @@ namespace DralaTor.Tests
     {
         protected const int SignIn = 0, Settings = 1, Connect = 2, Locations = 3, Wait = 4, Signup = 5, Activate = 6;
         protected static readonly AccountApiServer Api = new AccountApiServer();
+        private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
         private static Control marshal;
 
         protected MainForm Form;
@@ -117,30 +118,26 @@ namespace DralaTor.Tests
 
         protected void Set(string name, object value)
         {
-            var type = Form.GetType();
-            var flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-            var field = type.GetField(name, flags);
+            var field = Form.GetType().GetField(name, Flags);
             if (field != null)
             {
                 field.SetValue(Form, value);
             }
             else
             {
-                type.GetProperty(name, flags).SetValue(Form, value);
+                Form.GetType().GetProperty(name, Flags).SetValue(Form, value);
             }
         }
 
         protected static object Member(object target, string name)
         {
-            var type = target.GetType();
-            var flags = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-            var field = type.GetField(name, flags);
-            return field != null ? field.GetValue(target) : type.GetProperty(name, flags).GetValue(target);
+            var field = target.GetType().GetField(name, Flags);
+            return field != null ? field.GetValue(target) : target.GetType().GetProperty(name, Flags).GetValue(target);
         }
 
         protected static object Call(object target, string method, params object[] args)
         {
-            return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(target, args);
+            return target.GetType().GetMethod(method, Flags).Invoke(target, args);
         }
 
         /// <summary>Clicks a control of the form as a user would, through the handlers wired to it.</summary>
