@@ -410,6 +410,7 @@ namespace Galrivik.VPN.UI.Views
             this.pnlSettings.Location = new System.Drawing.Point(0, 0);
             this.pnlSettings.Name = "pnlSettings";
             this.pnlSettings.Size = new System.Drawing.Size(400, 600);
+            this.pnlSettings.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tabSettings_MouseDown);
             // 
             // lblSettings
             // 
@@ -671,6 +672,7 @@ namespace Galrivik.VPN.UI.Views
             this.pnlConnect.Location = new System.Drawing.Point(0, 0);
             this.pnlConnect.Name = "pnlConnect";
             this.pnlConnect.Size = new System.Drawing.Size(400, 600);
+            this.pnlConnect.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tabConnect_MouseDown);
             // 
             // lblVPNOFF
             // 
@@ -831,6 +833,7 @@ namespace Galrivik.VPN.UI.Views
             this.pnlLocations.Location = new System.Drawing.Point(0, 0);
             this.pnlLocations.Name = "pnlLocations";
             this.pnlLocations.Size = new System.Drawing.Size(400, 600);
+            this.pnlLocations.MouseDown += new System.Windows.Forms.MouseEventHandler(this.tabLocations_MouseDown);
             // 
             // lblLocations
             // 

@@ -43,6 +43,16 @@ namespace DralaTor.Tests
         }
 
         [Fact]
+        public void PressingThePageBackgroundLeavesTheWindowOpenAndUsable()
+        {
+            Start();
+            Ui(() => Call(Get<Control>("tabSignIn"), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+            Assert.True(Ui(() => Form.Visible && !Form.IsDisposed));
+            Click("btnSignUp");
+            Assert.Equal(Signup, Page);
+        }
+
+        [Fact]
         public void StartupCheckStoresTheDeviceIdOnceAndOffersANewerVersion()
         {
             Api.LatestVersion = "99.0.0.0";
