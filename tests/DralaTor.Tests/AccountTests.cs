@@ -103,6 +103,7 @@ namespace DralaTor.Tests
             Ui(() => Call(update.Controls.Find("btnInstall", true).Single(), "OnClick", System.EventArgs.Empty));
             WaitUntil(() => update.Controls.Find("lblError", true).Single().Visible);
             Assert.True(File.Exists(installer));
+            File.Delete(installer);
         }
     }
 }

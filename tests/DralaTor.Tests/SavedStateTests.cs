@@ -26,7 +26,7 @@ namespace DralaTor.Tests
                 AppProperties.SaveTrafficUsed(1234);
                 long global = AppProperties.GlobalTrafficUsed;
                 Assert.NotEqual(EncryptionHelper.Base64Encode(email), AppProperties.GetAppRegString(AppProperties.RegKeys.USEREMAIL));
-                Dispose();
+                Stop();
 
                 AppProperties.UserEmail = AppProperties.PID = null;
                 AppProperties.TrafficUsed = AppProperties.GlobalTrafficUsed = 0;
@@ -35,7 +35,7 @@ namespace DralaTor.Tests
                 Assert.Equal(email, AppProperties.UserEmail);
                 Assert.Equal(1234, AppProperties.TrafficUsed);
                 Assert.Equal(global, AppProperties.GlobalTrafficUsed);
-                Dispose();
+                Stop();
 
                 string yesterday = DateTime.Today.AddDays(-1).ToString();
                 AppProperties.SetAppRegString(AppProperties.RegKeys.LASTCONNECTIONDATE,

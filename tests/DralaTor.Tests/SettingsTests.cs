@@ -35,7 +35,7 @@ namespace DralaTor.Tests
             Click("chkMinimize");
             Click("chkRunInBackground");
             Click("chkKillSwitch");
-            Dispose();
+            Stop();
 
             Start();
             Click("btnSettings");
@@ -70,7 +70,7 @@ namespace DralaTor.Tests
             Assert.NotEqual("Sign in", german);
             Assert.Equal(german, Text("btnSignIn"));
             Assert.Equal("1031", AppProperties.GetAppRegString(AppProperties.RegKeys.LANGUAGEID));
-            Dispose();
+            Stop();
 
             Start();
             Assert.Equal(german, Text("btnSignIn"));
@@ -92,7 +92,7 @@ namespace DralaTor.Tests
 
             Ui(() => menu.MenuItems[1].PerformClick());
             WaitUntil(() => Form.IsDisposed);
-            Dispose();
+            Stop();
 
             AppProperties.SetAppRegString(AppProperties.RegKeys.RUNINBACKGROUND, "false");
             Start();
@@ -168,7 +168,7 @@ namespace DralaTor.Tests
             Ui(() => Call(wifi.Controls.Find("btnActivate", true).Single(), "OnClick", EventArgs.Empty));
             Assert.True(Ui(() => Form.Visible));
             Assert.Equal("false", AppProperties.GetAppRegString(AppProperties.RegKeys.SHOWWIFIWARNING));
-            Dispose();
+            Stop();
 
             Start();
             Assert.False(AppProperties.ShowWifiWarning);

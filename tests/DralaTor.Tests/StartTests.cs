@@ -21,7 +21,7 @@ namespace DralaTor.Tests
             Assert.Equal(Wait + " Initializing ...", shown);
             WaitUntil(() => Page != Wait);
             Assert.Equal(SignIn, Page);
-            Dispose();
+            Stop();
 
             AppProperties.SetAppRegString(AppProperties.RegKeys.PID, "pid-1");
             Start();
@@ -65,7 +65,7 @@ namespace DralaTor.Tests
             Assert.Equal("1", AppProperties.GetAppRegString(AppProperties.RegKeys.DwdIDCons));
             Assert.Equal("basic", AppProperties.AccountType);
             Assert.Equal(Api.BasicCountries, AppProperties.basicCountries);
-            Dispose();
+            Stop();
 
             // The stored id is kept and, being checked once already, not checked again.
             Api.LatestVersion = "1.0.0.0";
@@ -82,7 +82,7 @@ namespace DralaTor.Tests
             string email = CreateAccount("secret1");
             SignInAs(email, "secret1");
             string dwdid = AppProperties.DwdID;
-            Dispose();
+            Stop();
 
             Microsoft.Win32.Registry.CurrentUser.DeleteSubKeyTree(@"Software\DralaTor", false);
             AppProperties.SetAppRegString(AppProperties.RegKeys.DwdID, dwdid);

@@ -20,7 +20,8 @@ namespace DralaTor.Tests
 {
     /// <summary>
     /// Runs MainForm as the program does, on one UI thread for the whole run, against the account
-    /// API stand-in on loopback and the VPN SDK stand-in. Each test starts from an empty registry.
+    /// API stand-in on loopback and the VPN SDK stand-in. Each test starts from an empty registry
+    /// and leaves it empty.
     /// </summary>
     public abstract class TestApp : IDisposable
     {
@@ -58,8 +59,7 @@ namespace DralaTor.Tests
 
         protected TestApp()
         {
-            Registry.CurrentUser.DeleteSubKeyTree(@"Software\DralaTor", false);
-            AppProperties.SetStartup(false);
+            ClearUserSettings();
             AppProperties.LanguageId = "1033";
             AppProperties.IsPaidUser = false;
             AppProperties.AccountType = null;
@@ -195,7 +195,21 @@ namespace DralaTor.Tests
             WaitUntil(() => Page == Connect || Page == SignIn && Visible("lblErrorMessage"));
         }
 
+        /// <summary>Leaves the user's registry as the test found it: no DralaTor key, no start-up entry.</summary>
+        private static void ClearUserSettings()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\DralaTor", false);
+            AppProperties.SetStartup(false);
+        }
+
         public void Dispose()
+        {
+            Stop();
+            ClearUserSettings();
+        }
+
+        /// <summary>Closes the form and its pop-ups and ends the tunnel; the stored settings stay.</summary>
+        protected void Stop()
         {
             if (Form != null && Wrapper.ShouldBeConnected)
             {
