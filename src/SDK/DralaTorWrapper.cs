@@ -19,6 +19,7 @@ namespace Galrivik.VPN.UI.SDK
 
         private AtomManager atomManager;
         private Country currentCountry;
+        private bool redialing;
 
         public event EventHandler Connected;
         public event EventHandler Disconnected;
@@ -56,9 +57,13 @@ namespace Galrivik.VPN.UI.SDK
                 return;
             }
 
-            atomManager.Connected += (sender, e) => Connected?.Invoke(this, e);
+            atomManager.Connected += (sender, e) =>
+            {
+                redialing = false;
+                Connected?.Invoke(this, e);
+            };
             atomManager.Disconnected += AtomManager_Disconnected;
-            atomManager.DialError += (sender, e) => ConnectException?.Invoke(this, new VPNExceptionEventArgs { ServiceError = e.ErrorType });
+            atomManager.DialError += AtomManager_DialError;
             atomManager.PacketsTransmitted += AtomManager_PacketsTransmitted;
             context.Post(state => AtomSDKInitialized?.Invoke(this, EventArgs.Empty), null);
         }
@@ -129,16 +134,28 @@ namespace Galrivik.VPN.UI.SDK
         {
             if (ShouldBeConnected && !Retrying)
             {
-                // Nobody asked for this drop: dial the same country again.
+                // Nobody asked for this drop: dial the same country again until the tunnel is up.
+                redialing = true;
                 Reconecting?.Invoke(this, e);
                 Task.Run(() => Connect(currentCountry));
                 return;
             }
 
+            redialing = false;
             Retrying = false;
             if (!ChangingServers)
             {
                 Disconnected?.Invoke(this, e);
+            }
+        }
+
+        /// <summary>A redial after a drop that fails is dialed again while the user still wants the tunnel.</summary>
+        private void AtomManager_DialError(object sender, DialErrorEventArgs e)
+        {
+            ConnectException?.Invoke(this, new VPNExceptionEventArgs { ServiceError = e.ErrorType });
+            if (redialing && ShouldBeConnected && !Retrying)
+            {
+                Task.Run(() => Connect(currentCountry));
             }
         }
 

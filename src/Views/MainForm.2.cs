@@ -535,9 +535,8 @@ namespace Galrivik.VPN.UI.Views
                     this.lblConnectionErrorMessage.Text = AppProperties.Localization.GetKey("tab.connect.error.message.reconnecting");
                     this.lblConnectionErrorMessage.Tag = "tab.connect.error.message.reconnecting";
                     this.lblConnectionErrorMessage.Visible = true;
-                    // Only Text is set and Tag is not, so relabelling in this state shows the
-                    // previous button caption again.
                     this.btnConnect.Text = AppProperties.Localization.GetKey("tab.connect.btn.connect.text.cancel");
+                    this.btnConnect.Tag = "tab.connect.btn.connect.text.cancel";
 
                     this.lblVPNOFF.Visible = false;
                     this.lblVPNON.Visible = false;

@@ -26,6 +26,13 @@ namespace Galrivik.VPN.UI.Views
                 return;
             }
 
+            // A failed dial of a server switch: the old tunnel is down, which the wrapper did not
+            // report, so the page turns off before the error shows.
+            if (VPNWrapper.ChangingServers && ConnectTabCurrentState == ConnectTabState.Connected)
+            {
+                VpnWrapper_Disconnected(this, EventArgs.Empty);
+            }
+
             // This branch runs only while a connection is still wanted. Every branch below clears
             // ShouldBeConnected, so a second exception for the same attempt skips this block and
             // shows nothing new.

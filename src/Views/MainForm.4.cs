@@ -200,8 +200,8 @@ namespace Galrivik.VPN.UI.Views
                                 tabControlMain.SelectedIndex = 4;
                             }));
                             // ChangingServers stays true across the disconnect-and-connect pair so
-                            // handlers can tell a server switch from a user disconnect. If Connect
-                            // throws, the catch leaves it set.
+                            // handlers can tell a server switch from a user disconnect. It is cleared
+                            // however the switch ends, after any error of the new dial reached the form.
                             VPNWrapper.ChangingServers = true;
 
                             if (VPNWrapper.ShouldBeConnected)
@@ -216,8 +216,6 @@ namespace Galrivik.VPN.UI.Views
 
                             VPNWrapper.ShouldBeConnected = true;
                             await Connect().ConfigureAwait(false);
-
-                            VPNWrapper.ChangingServers = false;
                         }
                         else
                         {
@@ -234,6 +232,10 @@ namespace Galrivik.VPN.UI.Views
                     {
                         tabControlMain.SelectedIndex = 2;
                     }));
+                }
+                finally
+                {
+                    this.BeginInvoke(new Action(() => VPNWrapper.ChangingServers = false));
                 }
             }).ConfigureAwait(false);
         }

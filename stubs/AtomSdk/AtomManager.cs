@@ -2,7 +2,9 @@
 // countries from countries.txt beside the program, "connects" and "disconnects" after a short
 // delay, and while "connected" reports the bytes that the machine's network interfaces move.
 // A run can make a connect fail by setting ATOM_STUB_CONNECT_ERROR to an SDK error code
-// (for example 1005) or to a DialErrorType name (for example ERR_PPTP_CONTROL).
+// (for example 1005) or to a DialErrorType name (for example ERR_PPTP_CONTROL). With
+// ATOM_STUB_DROP_AFTER=N a connected tunnel drops N seconds after it came up, as a broken line
+// would, and the line stays down for N seconds, during which a dial fails with ERR_PPTP_CONTROL.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -74,6 +76,7 @@ namespace Atom.SDK.Net
     public class AtomManager
     {
         public const string ConnectErrorVariable = "ATOM_STUB_CONNECT_ERROR";
+        public const string DropAfterVariable = "ATOM_STUB_DROP_AFTER";
         const string CountriesFile = "countries.txt";
         const int StateChangeDelay = 700;
 
@@ -83,7 +86,8 @@ namespace Atom.SDK.Net
         readonly object sync = new object();
         State state = State.Disconnected;
         int dial;
-        Timer trafficTimer;
+        Timer trafficTimer, dropTimer;
+        DateTime lineDownUntil;
         long lastSent, lastReceived;
         string uuid, pid;
 
@@ -145,6 +149,11 @@ namespace Atom.SDK.Net
                     return;
                 }
 
+                if (string.IsNullOrEmpty(error) && DateTime.Now < lineDownUntil)
+                {
+                    error = nameof(DialErrorType.ERR_PPTP_CONTROL);
+                }
+
                 if (!string.IsNullOrEmpty(error))
                 {
                     state = State.Disconnected;
@@ -154,6 +163,10 @@ namespace Atom.SDK.Net
                     state = State.Connected;
                     ReadCounters(out lastSent, out lastReceived);
                     trafficTimer = new Timer(ReportTraffic, null, 1000, 1000);
+                    if (int.TryParse(Environment.GetEnvironmentVariable(DropAfterVariable), out int seconds) && seconds > 0)
+                    {
+                        dropTimer = new Timer(unused => DropLine(myDial, seconds), null, seconds * 1000, Timeout.Infinite);
+                    }
                 }
             }
 
@@ -171,27 +184,16 @@ namespace Atom.SDK.Net
             }
         }
 
-        /// <summary>Takes the tunnel down after a short delay; reports it when there was one.</summary>
+        /// <summary>Takes the tunnel down after a short delay and reports it, whether or not one was up.</summary>
         public async Task Disconnect(bool keepKillSwitch)
         {
-            bool wasUp;
             lock (sync)
             {
-                wasUp = state != State.Disconnected;
                 dial++;
             }
 
             await Task.Delay(StateChangeDelay).ConfigureAwait(false);
-            if (wasUp)
-            {
-                Stop(true);
-            }
-        }
-
-        /// <summary>For tests: the tunnel drops as a broken line would drop it.</summary>
-        public void DropTunnel()
-        {
-            Stop(false);
+            Stop(true);
         }
 
         public bool Logout()
@@ -215,6 +217,22 @@ namespace Atom.SDK.Net
             }
 
             Disconnected?.Invoke(this, new StateChangedEventArgs { Requested = requested });
+        }
+
+        /// <summary>The line breaks under the tunnel of that dial, if it is still up, for the given seconds.</summary>
+        void DropLine(int connectedDial, int seconds)
+        {
+            lock (sync)
+            {
+                if (connectedDial != dial || state != State.Connected)
+                {
+                    return;
+                }
+
+                lineDownUntil = DateTime.Now.AddSeconds(seconds);
+            }
+
+            Stop(false);
         }
 
         void ReportTraffic(object unused)

@@ -29,6 +29,14 @@ namespace DralaTor.Tests
                 .Where(r => r.Visible).Select(r => r.Cells[1].Value.ToString()).ToArray());
         }
 
+        private void PickLocation(int row)
+        {
+            Click("btnLocations");
+            WaitUntil(() => Page == Locations);
+            Ui(() => Get<DataGridView>("dtgvLocations").Rows[row].Selected = true);
+            Ui(() => Call(Form, "dtgvLocations_CellClick", null, new DataGridViewCellEventArgs(1, row)));
+        }
+
         [Fact]
         public void ConnectCountsTheTimeAndDisconnectTurnsTheVpnOff()
         {
@@ -77,10 +85,7 @@ namespace DralaTor.Tests
             Assert.Equal("Germany", Text("lblLocation"));
 
             ConnectNow();
-            Click("btnLocations");
-            WaitUntil(() => Page == Locations);
-            Ui(() => Get<DataGridView>("dtgvLocations").Rows[1].Selected = true);
-            Ui(() => Call(Form, "dtgvLocations_CellClick", null, new DataGridViewCellEventArgs(1, 1)));
+            PickLocation(1);
             WaitUntil(() => Page == Connect && Visible("lblVPNON") && !Wrapper.ChangingServers);
             Assert.Equal("nl", AppProperties.LastLocation);
             Assert.True(Wrapper.ShouldBeConnected);
@@ -112,24 +117,48 @@ namespace DralaTor.Tests
         }
 
         [Fact]
-        public void DroppedTunnelReconnectsAndTheButtonCancelsIt()
+        public void DroppedLineShowsReconnectingAndIsRedialedUntilTheVpnIsOnAgain()
         {
             StartSignedIn();
+            Environment.SetEnvironmentVariable(AtomManager.DropAfterVariable, "1");
             ConnectNow();
-            var sdk = (AtomManager)Member(Wrapper, "atomManager");
-
-            sdk.DropTunnel();
             WaitUntil(() => Text("btnConnect") == "CANCEL");
             Assert.Equal("Trying to reconnect ...", Text("lblConnectionErrorMessage"));
-            WaitUntil(() => Visible("lblVPNON"));
+            Assert.Equal("tab.connect.btn.connect.text.cancel", Ui(() => Get<Control>("btnConnect").Tag));
 
-            sdk.DropTunnel();
+            // The line stays down a second, so the first redial fails and another one follows.
+            WaitUntil(() => Visible("lblVPNON"));
+            Assert.True(Wrapper.ShouldBeConnected);
+        }
+
+        [Fact]
+        public void CancelWhileReconnectingTurnsTheVpnOffAndALaterDropReconnectsAgain()
+        {
+            StartSignedIn();
+            Environment.SetEnvironmentVariable(AtomManager.DropAfterVariable, "1");
+            ConnectNow();
             WaitUntil(() => Text("btnConnect") == "CANCEL");
             Click("btnConnect");
             WaitUntil(() => Visible("lblVPNOFF") && Page == Connect);
             System.Threading.Thread.Sleep(1500);
             Assert.False(Wrapper.ShouldBeConnected);
             Assert.False(Visible("lblVPNON"));
+
+            ConnectNow();
+            WaitUntil(() => Text("btnConnect") == "CANCEL");
+        }
+
+        [Fact]
+        public void FailedServerSwitchEndsOnTheConnectPageWithTheVpnOffAndTheError()
+        {
+            StartSignedIn();
+            ConnectNow();
+            Environment.SetEnvironmentVariable(AtomManager.ConnectErrorVariable, "ERR_PPTP_CONTROL");
+            PickLocation(0);
+            WaitUntil(() => Page == Connect && Visible("lblVPNOFF") && !Wrapper.ChangingServers);
+            Assert.Equal(AppProperties.Localization.GetKey("tab.connect.error.message.connection.failed"), Text("lblConnectionErrorMessage"));
+            Assert.True(Visible("lblConnectionErrorMessage"));
+            Assert.False(Wrapper.ShouldBeConnected);
         }
 
         [Fact]

@@ -66,6 +66,7 @@ namespace DralaTor.Tests
             AppProperties.basicCountries = null;
             AppProperties.PriceOffer = null;
             Environment.SetEnvironmentVariable(AtomManager.ConnectErrorVariable, null);
+            Environment.SetEnvironmentVariable(AtomManager.DropAfterVariable, null);
             Api.LatestVersion = "1.0.0.0";
             Api.OfferPrice = "";
         }
