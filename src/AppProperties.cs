@@ -149,10 +149,17 @@ namespace Galrivik.VPN.UI
 
         /// <summary>
         /// Keeps today's traffic and its date; what the day's count grows by, the global total
-        /// grows by too.
+        /// grows by too. When the day has changed since the last count, the day's count starts
+        /// again from what came since.
         /// </summary>
         public static void SaveTrafficUsed(long trafficUsed)
         {
+            if (LastConnectionDate != DateTime.Today.ToString())
+            {
+                trafficUsed = Math.Max(0, trafficUsed - TrafficUsed);
+                TrafficUsed = 0;
+            }
+
             if (trafficUsed > TrafficUsed)
             {
                 GlobalTrafficUsed += trafficUsed - TrafficUsed;

@@ -36,6 +36,7 @@ namespace Galrivik.VPN.UI.Views
             this.lblPassword.Text = AppProperties.Localization.GetKey("frm.main.tab.signin.password");
             this.tabSignIn.Text = AppProperties.Localization.GetKey("frm.main.tab.signin.text");
             this.lblErrorMessage.Text = AppProperties.Localization.GetKey("frm.main.tab.signin.lbl.error.message.login.failed");
+            this.lblOr.Text = AppProperties.Localization.GetKey("frm.main.tab.signin.lbl.or.text");
 
             //
             // ((tab settings))
@@ -47,6 +48,8 @@ namespace Galrivik.VPN.UI.Views
                 + AppProperties.Localization.GetKey("frm.main.tab.settings.need.help");
             this.chkKillSwitch.Text = AppProperties.Localization.GetKey("frm.main.tab.settings.kill.switch");
             this.lnkSettingsGoUnlimited.Text = AppProperties.Localization.GetKey("frm.main.tab.settings.go.unlimited");
+            this.lnkGoUnlimitedKS.Text = AppProperties.Localization.GetKey("frm.main.tab.settings.go.unlimited");
+            this.lnkMyAccount.Text = AppProperties.Localization.GetKey("frm.main.tab.settings.lnk.my.account.text");
             this.lblAccountTypeValue.Text = AppProperties.Localization.GetKey("frm.main.tab.settings.account.type.value.text");
             this.lblAccountType.Text = AppProperties.Localization.GetKey("frm.main.tab.settings.lbl.account.type.text");
             this.lblSettings.Text = AppProperties.Localization.GetKey("frm.main.tab.settings.lbl.settings.text");
@@ -97,6 +100,7 @@ namespace Galrivik.VPN.UI.Views
             this.lblSignupEmail.Text = AppProperties.Localization.GetKey("frm.main.tab.signup.lbl.signup.email.text");
             this.lblSignupPassword.Text = AppProperties.Localization.GetKey("frm.main.tab.signup.lbl.password.text");
             this.btnCreateAccount.Text = AppProperties.Localization.GetKey("frm.main.tab.signup.btn.create.account.text");
+            this.lnkActivateForgotPassword.Text = AppProperties.Localization.GetKey("frm.main.lnk.forgot.password.text");
 
             //
             // ((tab activate))
@@ -124,6 +128,7 @@ namespace Galrivik.VPN.UI.Views
             this.lblPassword.Tag = "frm.main.tab.signin.password";
             this.tabSignIn.Tag = "frm.main.tab.signin.text";
             this.lblErrorMessage.Tag = "frm.main.tab.signin.lbl.error.message.login.failed";
+            this.lblOr.Tag = "frm.main.tab.signin.lbl.or.text";
 
             // //
             // ((tab settings))
@@ -132,6 +137,8 @@ namespace Galrivik.VPN.UI.Views
             this.chkRunInBackground.Tag = "frm.main.tab.settings.run.in.background";
             this.chkKillSwitch.Tag = "frm.main.tab.settings.kill.switch";
             this.lnkSettingsGoUnlimited.Tag = "frm.main.tab.settings.go.unlimited";
+            this.lnkGoUnlimitedKS.Tag = "frm.main.tab.settings.go.unlimited";
+            this.lnkMyAccount.Tag = "frm.main.tab.settings.lnk.my.account.text";
             this.lblAccountTypeValue.Tag = "frm.main.tab.settings.account.type.value.text";
             this.lblAccountType.Tag = "frm.main.tab.settings.lbl.account.type.text";
             this.lblSettings.Tag = "frm.main.tab.settings.lbl.settings.text";
@@ -205,6 +212,7 @@ namespace Galrivik.VPN.UI.Views
             this.lblSignupEmail.Tag = "frm.main.tab.signup.lbl.signup.email.text";
             this.lblSignupPassword.Tag = "frm.main.tab.signup.lbl.password.text";
             this.btnCreateAccount.Tag = "frm.main.tab.signup.btn.create.account.text";
+            this.lnkActivateForgotPassword.Tag = "frm.main.lnk.forgot.password.text";
 
             // //
             // ((tab activate))

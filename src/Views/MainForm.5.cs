@@ -622,7 +622,7 @@ namespace Galrivik.VPN.UI.Views
         {
             if (e.KeyData == Keys.Enter)
             {
-                btnSignUp_Click(null, null);
+                btnCreateAccount_Click(null, null);
             }
         }
 
@@ -630,7 +630,7 @@ namespace Galrivik.VPN.UI.Views
         {
             if (e.KeyData == Keys.Enter)
             {
-                btnSignUp_Click(null, null);
+                btnCreateAccount_Click(null, null);
             }
         }
 
@@ -638,8 +638,7 @@ namespace Galrivik.VPN.UI.Views
         {
             if (e.KeyData == Keys.Enter)
             {
-                // Enter in the signup password box creates the account directly. Enter in the name
-                // or email box goes through btnSignUp_Click instead.
+                // Enter in any of the three signup boxes creates the account.
                 btnCreateAccount_Click(null, null);
             }
         }
@@ -938,6 +937,7 @@ namespace Galrivik.VPN.UI.Views
             InitializeSigning();
             InitializeSignup();
             txtEmail.Text = email;
+            lblEmail.Visible = string.IsNullOrEmpty(email);
             txtPassword.Text = "";
             tabControlMain.SelectedIndex = (int)TabControlMainPages.PageSignIn;
 

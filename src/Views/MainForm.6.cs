@@ -15,13 +15,14 @@ namespace Galrivik.VPN.UI.Views
     public partial class MainForm : Form
     {
         /// <summary>
-        /// Shows the paid layout: hides both upgrade links and sets the account type to trial or
+        /// Shows the paid layout: hides the upgrade links and sets the account type to trial or
         /// unlimited. When signed out, the label shows the literal "N/A", which is not localized.
         /// </summary>
         private void SetProUI(bool trial = false)
         {
             lnkGoUnlimited.Visible = false;
             lnkSettingsGoUnlimited.Visible = false;
+            lnkGoUnlimitedKS.Visible = false;
             // The tooltip is set again here because SetToolTip text is not refreshed by
             // TranslateTags unless it is set explicitly.
             this.tltSettingsExplain.SetToolTip(this.chkKillSwitch, AppProperties.Localization.GetKey("tab.settings.check.box.kill.switch.description"));
@@ -35,13 +36,14 @@ namespace Galrivik.VPN.UI.Views
             }
         }
         /// <summary>
-        /// Shows the limited layout. The settings upgrade link appears only when signed in, but the
+        /// Shows the limited layout. The settings upgrade links appear only when signed in, but the
         /// main upgrade link always appears.
         /// </summary>
         private void SetLimitedUI()
         {
             lnkGoUnlimited.Visible = true;
             lnkSettingsGoUnlimited.Visible = isSignedIn ? true : false;
+            lnkGoUnlimitedKS.Visible = isSignedIn ? true : false;
             lblAccountTypeValue.Text = isSignedIn ? AppProperties.Localization.GetKey("tab.settings.account.type.limited"): "N/A";
             this.tltSettingsExplain.SetToolTip(this.chkKillSwitch, AppProperties.Localization.GetKey("tab.settings.check.box.kill.switch.description"));
         }
@@ -448,10 +450,13 @@ namespace Galrivik.VPN.UI.Views
             lblPassword.Text = AppProperties.Localization.GetKey(lblPassword.Tag.ToString());
             tabSignIn.Text = AppProperties.Localization.GetKey(tabSignIn.Tag.ToString());
             lblErrorMessage.Text = AppProperties.Localization.GetKey(lblErrorMessage.Tag.ToString());
+            lblOr.Text = AppProperties.Localization.GetKey(lblOr.Tag.ToString());
             tabSettings.Text = AppProperties.Localization.GetKey(tabSettings.Tag.ToString());
             chkRunInBackground.Text = AppProperties.Localization.GetKey(chkRunInBackground.Tag.ToString());
             chkKillSwitch.Text = AppProperties.Localization.GetKey(chkKillSwitch.Tag.ToString());
             lnkSettingsGoUnlimited.Text = AppProperties.Localization.GetKey(lnkSettingsGoUnlimited.Tag.ToString());
+            lnkGoUnlimitedKS.Text = AppProperties.Localization.GetKey(lnkGoUnlimitedKS.Tag.ToString());
+            lnkMyAccount.Text = AppProperties.Localization.GetKey(lnkMyAccount.Tag.ToString());
             // This overwrites the trial, unlimited or limited text set by SetProUI or SetLimitedUI
             // with the label's tag text.
             lblAccountTypeValue.Text = AppProperties.Localization.GetKey(lblAccountTypeValue.Tag.ToString());
@@ -511,6 +516,7 @@ namespace Galrivik.VPN.UI.Views
             lblSignupEmail.Text = AppProperties.Localization.GetKey(lblSignupEmail.Tag.ToString());
             lblSignupPassword.Text = AppProperties.Localization.GetKey(lblSignupPassword.Tag.ToString());
             btnCreateAccount.Text = AppProperties.Localization.GetKey(btnCreateAccount.Tag.ToString());
+            lnkActivateForgotPassword.Text = AppProperties.Localization.GetKey(lnkActivateForgotPassword.Tag.ToString());
             tabActivate.Text = AppProperties.Localization.GetKey(tabActivate.Tag.ToString());
             lblActivateErrorMessage.Text = AppProperties.Localization.GetKey(lblActivateErrorMessage.Tag.ToString());
             lblExceededDetails.Text = AppProperties.Localization.GetKey(lblExceededDetails.Tag.ToString());

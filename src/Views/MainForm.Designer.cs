@@ -64,6 +64,7 @@ namespace Galrivik.VPN.UI.Views
             this.lblAccountTypeValue = new System.Windows.Forms.Label();
             this.lnkSettingsGoUnlimited = new System.Windows.Forms.LinkLabel();
             this.lnkMyAccount = new System.Windows.Forms.LinkLabel();
+            this.lnkGoUnlimitedKS = new System.Windows.Forms.LinkLabel();
             this.btnLogOut = new System.Windows.Forms.Button();
             this.pnlSecondSep = new System.Windows.Forms.Panel();
             this.lblAbout = new System.Windows.Forms.Label();
@@ -122,6 +123,7 @@ namespace Galrivik.VPN.UI.Views
             this.lblCreateError = new System.Windows.Forms.Label();
             this.lblAlreadyHaveAccount = new System.Windows.Forms.Label();
             this.lnkSignIn = new System.Windows.Forms.LinkLabel();
+            this.lnkActivateForgotPassword = new System.Windows.Forms.LinkLabel();
             this.tabActivate = new System.Windows.Forms.TabPage();
             this.pctbLimit = new System.Windows.Forms.PictureBox();
             this.lblBandwidthExceeded = new System.Windows.Forms.Label();
@@ -390,6 +392,7 @@ namespace Galrivik.VPN.UI.Views
             this.pnlSettings.Controls.Add(this.chkMinimize);
             this.pnlSettings.Controls.Add(this.chkRunInBackground);
             this.pnlSettings.Controls.Add(this.chkKillSwitch);
+            this.pnlSettings.Controls.Add(this.lnkGoUnlimitedKS);
             this.pnlSettings.Controls.Add(this.lblLanguage);
             this.pnlSettings.Controls.Add(this.cmbLanguages);
             this.pnlSettings.Controls.Add(this.pnlFirstSep);
@@ -475,11 +478,26 @@ namespace Galrivik.VPN.UI.Views
             this.chkKillSwitch.AutoCheck = false;
             this.chkKillSwitch.Location = new System.Drawing.Point(24, 172);
             this.chkKillSwitch.Name = "chkKillSwitch";
-            this.chkKillSwitch.Size = new System.Drawing.Size(356, 24);
+            this.chkKillSwitch.Size = new System.Drawing.Size(140, 24);
             this.chkKillSwitch.TabIndex = 4;
             this.chkKillSwitch.Text = "Kill Switch";
             this.tltSettingsExplain.SetToolTip(this.chkKillSwitch, "Block all internet traffic when VPN has disconnected unexpectedly");
             this.chkKillSwitch.Click += new System.EventHandler(this.chkKillSwitch_Click);
+            // 
+            // lnkGoUnlimitedKS
+            // 
+            this.lnkGoUnlimitedKS.AutoSize = true;
+            this.lnkGoUnlimitedKS.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Bold);
+            this.lnkGoUnlimitedKS.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
+            this.lnkGoUnlimitedKS.LinkColor = System.Drawing.Color.FromArgb(241, 191, 37);
+            this.lnkGoUnlimitedKS.Location = new System.Drawing.Point(170, 174);
+            this.lnkGoUnlimitedKS.Name = "lnkGoUnlimitedKS";
+            this.lnkGoUnlimitedKS.Size = new System.Drawing.Size(98, 20);
+            this.lnkGoUnlimitedKS.TabIndex = 5;
+            this.lnkGoUnlimitedKS.TabStop = true;
+            this.lnkGoUnlimitedKS.Text = "Go Unlimited";
+            this.lnkGoUnlimitedKS.UseCompatibleTextRendering = true;
+            this.lnkGoUnlimitedKS.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkGoUnlimitedKS_LinkClicked);
             // 
             // lblLanguage
             // 
@@ -1038,6 +1056,7 @@ namespace Galrivik.VPN.UI.Views
             this.tabSignup.Controls.Add(this.lblCreateError);
             this.tabSignup.Controls.Add(this.lblAlreadyHaveAccount);
             this.tabSignup.Controls.Add(this.lnkSignIn);
+            this.tabSignup.Controls.Add(this.lnkActivateForgotPassword);
             this.tabSignup.Location = new System.Drawing.Point(4, 5);
             this.tabSignup.Name = "tabSignup";
             this.tabSignup.Size = new System.Drawing.Size(400, 600);
@@ -1237,6 +1256,20 @@ namespace Galrivik.VPN.UI.Views
             this.lnkSignIn.Text = "Sign in";
             this.lnkSignIn.UseCompatibleTextRendering = true;
             this.lnkSignIn.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkSignIn_LinkClicked);
+            // 
+            // lnkActivateForgotPassword
+            // 
+            this.lnkActivateForgotPassword.AutoSize = true;
+            this.lnkActivateForgotPassword.LinkBehavior = System.Windows.Forms.LinkBehavior.HoverUnderline;
+            this.lnkActivateForgotPassword.LinkColor = System.Drawing.Color.FromArgb(62, 103, 183);
+            this.lnkActivateForgotPassword.Location = new System.Drawing.Point(125, 525);
+            this.lnkActivateForgotPassword.Name = "lnkActivateForgotPassword";
+            this.lnkActivateForgotPassword.Size = new System.Drawing.Size(150, 20);
+            this.lnkActivateForgotPassword.TabIndex = 5;
+            this.lnkActivateForgotPassword.TabStop = true;
+            this.lnkActivateForgotPassword.Text = "Forgot your password?";
+            this.lnkActivateForgotPassword.UseCompatibleTextRendering = true;
+            this.lnkActivateForgotPassword.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkActivateForgotPassword_LinkClicked);
             // 
             // tabActivate
             // 

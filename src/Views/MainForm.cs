@@ -515,6 +515,8 @@ namespace Galrivik.VPN.UI.Views
         private ComboBox cmbLanguages;
         private Label lblLanguage;
         private LinkLabel lnkMyAccount;
+        private LinkLabel lnkActivateForgotPassword;
+        private LinkLabel lnkGoUnlimitedKS;
 
     }
 }

@@ -54,11 +54,12 @@ namespace DralaTor.Tests
             WaitUntil(() => Page == Signup && Get<Control>("lblCreateError").Visible);
             Assert.Equal("This email address is already registered.", Text("lblCreateError"));
 
+            // Enter in the name box creates the account, as the button does.
             string email = "new-" + taken;
             Type("txtSignupName", "Ann");
             Type("txtSignupEmail", email);
             Type("txtSignupPassword", "pw");
-            Click("btnCreateAccount");
+            Ui(() => Call(Get<Control>("txtSignupName"), "OnKeyUp", new KeyEventArgs(Keys.Enter)));
             WaitUntil(() => Page == Connect);
             Assert.Equal(email, Text("txtEmail"));
             Assert.Equal("pw", Text("txtPassword"));

@@ -1,5 +1,6 @@
 using System;
 using Galrivik.VPN.UI;
+using Galrivik.VPN.UI.SDK;
 using Galrivik.VPN.UI.Utilities;
 using Microsoft.Win32;
 using Xunit;
@@ -49,6 +50,21 @@ namespace DralaTor.Tests
             {
                 Registry.LocalMachine.DeleteSubKeyTree(UninstallKey, false);
             }
+        }
+
+        [Fact]
+        public void TheDayCountRestartsWhenTheDayChangesWhileConnected()
+        {
+            Start();
+            SignInAs(CreateAccount("pw"), "pw");
+            AppProperties.TrafficUsed = DralaTorWrapper.DailyTrafficLimit - 1;
+            AppProperties.GlobalTrafficUsed = DralaTorWrapper.DailyTrafficLimit;
+            AppProperties.LastConnectionDate = DateTime.Today.AddDays(-1).ToString();
+            Click("btnConnect");
+            WaitUntil(() => AppProperties.LastConnectionDate == DateTime.Today.ToString());
+            Assert.True(AppProperties.TrafficUsed < DralaTorWrapper.DailyTrafficLimit - 1);
+            Assert.True(AppProperties.GlobalTrafficUsed >= DralaTorWrapper.DailyTrafficLimit);
+            Assert.True(Visible("lblVPNON"));
         }
     }
 }

@@ -69,6 +69,7 @@ namespace DralaTor.Tests
             string german = new Localization(1031).GetKey("frm.main.btn.signin.text");
             Assert.NotEqual("Sign in", german);
             Assert.Equal(german, Text("btnSignIn"));
+            Assert.Equal(new[] { "oder", "Mein Konto" }, new[] { Text("lblOr"), Text("lnkMyAccount") });
             Assert.Equal("1031", AppProperties.GetAppRegString(AppProperties.RegKeys.LANGUAGEID));
             Stop();
 
@@ -181,6 +182,15 @@ namespace DralaTor.Tests
             Start();
             Click("lnkForgotPwd");
             Assert.True(Visible("lblErrorMessage"));
+            Assert.Equal("Can't open browser!", Text("lblErrorMessage"));
+
+            // The sign-up page's link takes its email to the sign-in page first.
+            Click("btnSignUp");
+            Type("txtSignupEmail", "ann@mail.example");
+            Click("lnkActivateForgotPassword");
+            Assert.Equal(SignIn, Page);
+            Assert.Equal("ann@mail.example", Text("txtEmail"));
+            Assert.False(Visible("lblEmail"));
             Assert.Equal("Can't open browser!", Text("lblErrorMessage"));
 
             Ui(() => Get<TabControl>("tabControlMain").SelectedIndex = Activate);
