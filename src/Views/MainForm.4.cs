@@ -200,8 +200,8 @@ namespace Galrivik.VPN.UI.Views
                                 tabControlMain.SelectedIndex = 4;
                             }));
                             // ChangingServers stays true across the disconnect-and-connect pair so
-                            // handlers can tell a server switch from a user disconnect. It is cleared
-                            // however the switch ends, after any error of the new dial reached the form.
+                            // handlers can tell a server switch from a user disconnect. The finally
+                            // below clears it on the form's thread, after any error of the new dial.
                             VPNWrapper.ChangingServers = true;
 
                             if (VPNWrapper.ShouldBeConnected)
