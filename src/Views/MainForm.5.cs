@@ -570,6 +570,12 @@ namespace Galrivik.VPN.UI.Views
         /// </summary>
         private void dtgvLocations_CellClick(object sender, DataGridViewCellEventArgs e)
         {
+            // Mono raises CellClick before it selects the clicked row.
+            if (e.RowIndex >= 0)
+            {
+                dtgvLocations.Rows[e.RowIndex].Selected = true;
+            }
+
             if (VPNWrapper.ShouldBeConnected)
             {
                 if (dtgvLocations.SelectedRows.Count > 0)

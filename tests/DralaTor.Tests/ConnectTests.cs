@@ -91,6 +91,26 @@ namespace DralaTor.Tests
             Assert.True(Wrapper.ShouldBeConnected);
         }
 
+        [Fact]
+        public void OneClickOnARowPicksThatRowAsMonoDeliversTheClick()
+        {
+            StartSignedIn();
+            Click("btnLocations");
+            WaitUntil(() => Page == Locations);
+            Ui(() => Get<DataGridView>("dtgvLocations").ClearSelection());
+            Ui(() => Call(Form, "dtgvLocations_CellClick", null, new DataGridViewCellEventArgs(1, 2)));
+            Assert.Equal(Connect, Page);
+            Assert.Equal("United Kingdom", Text("lblLocation"));
+
+            ConnectNow();
+            Click("btnLocations");
+            WaitUntil(() => Page == Locations);
+            Ui(() => Get<DataGridView>("dtgvLocations").ClearSelection());
+            Ui(() => Call(Form, "dtgvLocations_CellClick", null, new DataGridViewCellEventArgs(1, 1)));
+            WaitUntil(() => Page == Connect && Visible("lblVPNON") && !Wrapper.ChangingServers);
+            Assert.Equal("nl", AppProperties.LastLocation);
+        }
+
         [Theory]
         [InlineData("1005", "tab.connect.error.message.connection.account.expired")]
         [InlineData("ERR_PPTP_CONTROL", "tab.connect.error.message.connection.failed")]
