@@ -29,11 +29,13 @@ namespace DralaTor.Tests
                 .Where(r => r.Visible).Select(r => r.Cells[1].Value.ToString()).ToArray());
         }
 
-        private void PickLocation(int row)
+        /// <summary>Clicks a row as Windows delivers it (row selected first) or as Mono does (CellClick first).</summary>
+        private void PickLocation(int row, bool selectedFirst = true)
         {
             Click("btnLocations");
             WaitUntil(() => Page == Locations);
-            Ui(() => Get<DataGridView>("dtgvLocations").Rows[row].Selected = true);
+            Ui(() => Get<DataGridView>("dtgvLocations").ClearSelection());
+            Ui(() => Get<DataGridView>("dtgvLocations").Rows[row].Selected = selectedFirst);
             Ui(() => Call(Form, "dtgvLocations_CellClick", null, new DataGridViewCellEventArgs(1, row)));
         }
 
@@ -95,18 +97,12 @@ namespace DralaTor.Tests
         public void OneClickOnARowPicksThatRowAsMonoDeliversTheClick()
         {
             StartSignedIn();
-            Click("btnLocations");
-            WaitUntil(() => Page == Locations);
-            Ui(() => Get<DataGridView>("dtgvLocations").ClearSelection());
-            Ui(() => Call(Form, "dtgvLocations_CellClick", null, new DataGridViewCellEventArgs(1, 2)));
+            PickLocation(2, false);
             Assert.Equal(Connect, Page);
             Assert.Equal("United Kingdom", Text("lblLocation"));
 
             ConnectNow();
-            Click("btnLocations");
-            WaitUntil(() => Page == Locations);
-            Ui(() => Get<DataGridView>("dtgvLocations").ClearSelection());
-            Ui(() => Call(Form, "dtgvLocations_CellClick", null, new DataGridViewCellEventArgs(1, 1)));
+            PickLocation(1, false);
             WaitUntil(() => Page == Connect && Visible("lblVPNON") && !Wrapper.ChangingServers);
             Assert.Equal("nl", AppProperties.LastLocation);
         }
