@@ -140,19 +140,22 @@ namespace Galrivik.VPN.UI.Utilities
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(ApiUrl);
             httpWebRequest.ContentType = "application/json";
             httpWebRequest.Method = "POST";
-            httpWebRequest.ContentLength = postData.Length;
+            byte[] body = Encoding.UTF8.GetBytes(postData);
+            httpWebRequest.ContentLength = body.Length;
             httpWebRequest.Timeout = 45 * 1000; // 45 seconds
 
-            HttpWebResponse httpResponse;
             using (var streamWriter = httpWebRequest.GetRequestStream())
             {
-                streamWriter.Write(Encoding.ASCII.GetBytes(postData), 0, postData.Length);
+                streamWriter.Write(body, 0, body.Length);
             }
 
-            httpResponse = (HttpWebResponse)httpWebRequest.GetResponse();
-            var result = new StreamReader(httpResponse.GetResponseStream()).ReadToEnd();
-            // Closing the response frees its connection: only two may be open to one host.
-            httpResponse.Close();
+            string result;
+            // Disposing the response frees its connection: only two may be open to one host.
+            using (var httpResponse = (HttpWebResponse)httpWebRequest.GetResponse())
+            using (var reader = new StreamReader(httpResponse.GetResponseStream()))
+            {
+                result = reader.ReadToEnd();
+            }
             return JsonConvert.DeserializeObject<ApiResponse>(result);
         }
 

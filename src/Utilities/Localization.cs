@@ -69,19 +69,27 @@ namespace Galrivik.VPN.UI.Utilities
                 }
                 foreach (var file in ResFiles)
                 {
-                    var sr = new StreamReader(file);
-                    var line = sr.ReadLine();
-                    line = line.Trim();
-                    var results = GetKeyValue(line);
-                    line = sr.ReadLine();
-                    line = line.Trim();
-                    var results2 = GetKeyValue(line);
-                    int locale;
-                    if (int.TryParse(results2[1], out locale))
+                    try
                     {
-                        Locales.Add(new KeyValuePair<int, string>(locale, results[1]));
+                        using (var sr = new StreamReader(file))
+                        {
+                            var line = sr.ReadLine();
+                            line = line.Trim();
+                            var results = GetKeyValue(line);
+                            line = sr.ReadLine();
+                            line = line.Trim();
+                            var results2 = GetKeyValue(line);
+                            int locale;
+                            if (int.TryParse(results2[1], out locale))
+                            {
+                                Locales.Add(new KeyValuePair<int, string>(locale, results[1]));
+                            }
+                        }
                     }
-                    sr.Close();
+                    catch (Exception)
+                    {
+                        // A file without a name and an id line is left out; the others stay listed.
+                    }
                 }
             }
             catch (Exception)

@@ -879,8 +879,7 @@ namespace Galrivik.VPN.UI.Views
                     var response = new ApiResponse();
                     response = api.ApiCallDispatch();
 
-                    // If the response is null or its status is false, no dialog is shown, and the
-                    // spinner stays visible.
+                    // A missing result or a false status is shown as "up to date", as a failure is.
                     if (response.CheckForUpdate != null && response.CheckForUpdate.status == true)
                     {
                         AppProperties.ApiUpdateStatus = response.CheckForUpdate.status;
@@ -915,6 +914,18 @@ namespace Galrivik.VPN.UI.Views
                                 pctbFindUpdate.Visible = false;
                             }));
                         }
+                    }
+                    else
+                    {
+                        this.BeginInvoke(new Action(delegate
+                        {
+                            pctbFindUpdate.Visible = false;
+                            UpdateForm frmUpdate = new UpdateForm();
+                            frmUpdate.SetLatest();
+                            frmUpdate.Owner = this;
+                            frmUpdate.ShowDialog();
+                            pctbFindUpdate.Visible = false;
+                        }));
                     }
                 }
                 catch (Exception)

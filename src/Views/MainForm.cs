@@ -305,6 +305,9 @@ namespace Galrivik.VPN.UI.Views
 
         protected virtual void SetClickableRegion()
         {
+            // The button keeps its size, so its path and region are made once, not on every paint.
+            if (gpath != null)
+                return;
             gpath = new GraphicsPath();
             gpath.AddEllipse(btnConnect.ClientRectangle);
             btnConnect.Region = new Region(gpath);
@@ -402,6 +405,10 @@ namespace Galrivik.VPN.UI.Views
                 new Point((btnConnect.Width - strSize.Width + 2) / 2, (btnConnect.Height - strSize.Height) / 2),
                 fmt
             );
+            shadeBrush.Dispose();
+            highRectF.Dispose();
+            brush.Dispose();
+            fmt.Dispose();
 
             // Set the clickable region to be elliptical
             SetClickableRegion();

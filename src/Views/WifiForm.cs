@@ -37,7 +37,7 @@ namespace Galrivik.VPN.UI.Views
             linkLabel1.Text = AppProperties.Localization.GetKey("frm.wifi.link.label1.text", "") + " " + AppProperties.Localization.GetKey("frm.wifi.link.learn.more", "");
             // The link starts after the first text and its joining space, so a 144-character first
             // text gives a start of 145 and only the learn-more words are clickable.
-            linkLabel1.LinkArea = new LinkArea(AppProperties.Localization.GetKey("frm.wifi.link.label1.text", "").Length + 1, AppProperties.Localization.GetKey("frm.wifi.link.label1.text", "").Length + 1 + AppProperties.Localization.GetKey("frm.wifi.link.learn.more", "").Length);
+            linkLabel1.LinkArea = new LinkArea(AppProperties.Localization.GetKey("frm.wifi.link.label1.text", "").Length + 1, AppProperties.Localization.GetKey("frm.wifi.link.learn.more", "").Length);
             chkDontShow.Text = AppProperties.Localization.GetKey("frm.chk.dont.show.text", "");
         }
 

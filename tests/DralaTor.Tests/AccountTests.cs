@@ -54,8 +54,9 @@ namespace DralaTor.Tests
             WaitUntil(() => Page == Signup && Get<Control>("lblCreateError").Visible);
             Assert.Equal("This email address is already registered.", Text("lblCreateError"));
 
-            // Enter in the name box creates the account, as the button does.
-            string email = "new-" + taken;
+            // Enter in the name box creates the account, as the button does; letters outside
+            // ASCII reach the server as they were typed.
+            string email = "nëw-" + taken;
             Type("txtSignupName", "Ann");
             Type("txtSignupEmail", email);
             Type("txtSignupPassword", "pw");
@@ -64,6 +65,7 @@ namespace DralaTor.Tests
             Assert.Equal(email, Text("txtEmail"));
             Assert.Equal("pw", Text("txtPassword"));
             Assert.Equal(email, AppProperties.UserEmail);
+            Assert.True(Api.SetAccountStatus(email, false, "basic", "", ""));
         }
 
         [Fact]
@@ -86,11 +88,17 @@ namespace DralaTor.Tests
         public void CheckForUpdatesOffersTheNewerVersionOrSaysItIsTheLatest()
         {
             Start();
-            Click("lnkUpdate");
-            WaitUntil(() => OpenForm<UpdateForm>() != null);
-            Assert.Null(OpenForm<UpdateForm>().NewVersion);
-            Ui(() => OpenForm<UpdateForm>().Close());
-            WaitUntil(() => OpenForm<UpdateForm>() == null);
+            // The same version, and a check that fails (status false), both say it is the latest.
+            foreach (string latest in new[] { "1.0.0.0", "" })
+            {
+                Api.LatestVersion = latest;
+                Click("lnkUpdate");
+                WaitUntil(() => OpenForm<UpdateForm>() != null);
+                Assert.Null(OpenForm<UpdateForm>().NewVersion);
+                Ui(() => OpenForm<UpdateForm>().Close());
+                WaitUntil(() => OpenForm<UpdateForm>() == null);
+                Assert.False(Visible("pctbFindUpdate"));
+            }
 
             Api.LatestVersion = "99.0.0.0";
             Click("lnkUpdate");
