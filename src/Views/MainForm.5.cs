@@ -879,7 +879,7 @@ namespace Galrivik.VPN.UI.Views
                     var response = new ApiResponse();
                     response = api.ApiCallDispatch();
 
-                    // A missing result or a false status is shown as "up to date", as a failure is.
+                    // A missing result or a false status shows no dialog; the spinner is hidden.
                     if (response.CheckForUpdate != null && response.CheckForUpdate.status == true)
                     {
                         AppProperties.ApiUpdateStatus = response.CheckForUpdate.status;
@@ -919,11 +919,6 @@ namespace Galrivik.VPN.UI.Views
                     {
                         this.BeginInvoke(new Action(delegate
                         {
-                            pctbFindUpdate.Visible = false;
-                            UpdateForm frmUpdate = new UpdateForm();
-                            frmUpdate.SetLatest();
-                            frmUpdate.Owner = this;
-                            frmUpdate.ShowDialog();
                             pctbFindUpdate.Visible = false;
                         }));
                     }

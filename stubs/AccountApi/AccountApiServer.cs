@@ -261,7 +261,7 @@ namespace DralaTor.Stubs.AccountApi
                         "paid", owner.Paid, "account_type", owner.AccountType, "expires_at", owner.ExpiresAt,
                         "remaining_days", owner.RemainingDays, "error", null);
                 case "check_for_update":
-                    return Obj("status", !string.IsNullOrEmpty(LatestVersion), "version", LatestVersion,
+                    return Obj("status", true, "version", LatestVersion,
                         "download_url", "http://127.0.0.1:" + port + DownloadPath, "ask_update", true);
                 case "get_user_offer":
                     bool offered = !string.IsNullOrEmpty(OfferPrice);

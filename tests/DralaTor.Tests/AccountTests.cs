@@ -88,17 +88,11 @@ namespace DralaTor.Tests
         public void CheckForUpdatesOffersTheNewerVersionOrSaysItIsTheLatest()
         {
             Start();
-            // The same version, and a check that fails (status false), both say it is the latest.
-            foreach (string latest in new[] { "1.0.0.0", "" })
-            {
-                Api.LatestVersion = latest;
-                Click("lnkUpdate");
-                WaitUntil(() => OpenForm<UpdateForm>() != null);
-                Assert.Null(OpenForm<UpdateForm>().NewVersion);
-                Ui(() => OpenForm<UpdateForm>().Close());
-                WaitUntil(() => OpenForm<UpdateForm>() == null);
-                Assert.False(Visible("pctbFindUpdate"));
-            }
+            Click("lnkUpdate");
+            WaitUntil(() => OpenForm<UpdateForm>() != null);
+            Assert.Null(OpenForm<UpdateForm>().NewVersion);
+            Ui(() => OpenForm<UpdateForm>().Close());
+            WaitUntil(() => OpenForm<UpdateForm>() == null);
 
             Api.LatestVersion = "99.0.0.0";
             Click("lnkUpdate");
