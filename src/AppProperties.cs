@@ -62,7 +62,7 @@ namespace Galrivik.VPN.UI
         public static string ISN { get; set; }
         public static string ApplicationVersion { get; set; }
         public static string OsVer { get; set; }
-        public static string OsArhitecture { get; set; }
+        public static string OsArchitecture { get; set; }
 
         public static string UUID { get; set; }
         public static string PID { get; set; }

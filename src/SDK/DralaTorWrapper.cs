@@ -23,7 +23,7 @@ namespace Galrivik.VPN.UI.SDK
 
         public event EventHandler Connected;
         public event EventHandler Disconnected;
-        public event EventHandler Reconecting;
+        public event EventHandler Reconnecting;
         public event EventHandler ConnectException;
         public event EventHandler VPNRemainingTrafficExceeded;
         public event EventHandler AtomDependenciesMissing;
@@ -136,7 +136,7 @@ namespace Galrivik.VPN.UI.SDK
             {
                 // Nobody asked for this drop: dial the same country again until the tunnel is up.
                 redialing = true;
-                Reconecting?.Invoke(this, e);
+                Reconnecting?.Invoke(this, e);
                 Task.Run(() => Connect(currentCountry));
                 return;
             }

@@ -43,7 +43,7 @@ namespace Galrivik.VPN.UI.Utilities
                     new JProperty("os_ver", AppProperties.OsVer),
                     new JProperty("uc", AppProperties.UserClass),
                     new JProperty("dist_id", AppProperties.DistributionId),
-                    new JProperty("os_architecture", AppProperties.OsArhitecture),
+                    new JProperty("os_architecture", AppProperties.OsArchitecture),
                     new JProperty("lang_id", AppProperties.Localization.LanguageId.ToString())
                 }),
                 new JProperty("methods", new JArray()) //methods array to be populated up to this request

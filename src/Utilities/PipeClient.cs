@@ -14,10 +14,10 @@ namespace Galrivik.VPN.UI.Utilities
 
                 pipeClient.Connect(TimeOut);
 
-                byte[] _buffer = Encoding.UTF8.GetBytes(SendStr);
+                byte[] buffer = Encoding.UTF8.GetBytes(SendStr);
                 // The write is ended here, before Send returns, so a process that ends right after
                 // sending does not lose the message.
-                AsyncSend(pipeClient.BeginWrite(_buffer, 0, _buffer.Length, null, pipeClient));
+                EndSend(pipeClient.BeginWrite(buffer, 0, buffer.Length, null, pipeClient));
                 return true;
             }
             catch (System.Exception)
@@ -26,7 +26,7 @@ namespace Galrivik.VPN.UI.Utilities
             }
         }
 
-        private void AsyncSend(IAsyncResult iar)
+        private void EndSend(IAsyncResult iar)
         {
             try
             {

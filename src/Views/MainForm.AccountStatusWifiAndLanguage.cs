@@ -131,10 +131,10 @@ namespace Galrivik.VPN.UI.Views
             try
             {
 
-                var _api = new ApiRequest(AppProperties.ApiUrl);
-                _api.AddMethod(ApiRequest.MethodCheckPaid());
-                _api.AddMethod(ApiRequest.MethodGetUserOffer());
-                var result = _api.ApiCallDispatch();
+                var api = new ApiRequest(AppProperties.ApiUrl);
+                api.AddMethod(ApiRequest.MethodCheckPaid());
+                api.AddMethod(ApiRequest.MethodGetUserOffer());
+                var result = api.ApiCallDispatch();
                 if (result.CheckPaid.status == true)
                 {
                     lastCheckPaid = DateTime.Now;
@@ -469,20 +469,20 @@ namespace Galrivik.VPN.UI.Views
             // lengths. The Links[0..2] indexing below relies on starting from empty.
             lnkPPTermsHelp.Links.Clear();
             int start = 0;
-            int leng = AppProperties.Localization.GetKey("frm.main.tab.settings.privacy.policy").Length;
-            lnkPPTermsHelp.Links.Add(start, leng, "frm.main.tab.settings.privacy.policy");
+            int length = AppProperties.Localization.GetKey("frm.main.tab.settings.privacy.policy").Length;
+            lnkPPTermsHelp.Links.Add(start, length, "frm.main.tab.settings.privacy.policy");
             lnkPPTermsHelp.Links[0].Tag = "frm.main.tab.settings.privacy.policy";
             // The " | " separator is 3 characters long. For example, a 14-character privacy text
             // puts the terms link at offset 17.
             start = AppProperties.Localization.GetKey(lnkPPTermsHelp.Links[0].Tag.ToString()).Length + 3;
-            leng = AppProperties.Localization.GetKey("frm.main.tab.settings.terms").Length;
-            lnkPPTermsHelp.Links.Add(start, leng, "frm.main.tab.settings.terms");
+            length = AppProperties.Localization.GetKey("frm.main.tab.settings.terms").Length;
+            lnkPPTermsHelp.Links.Add(start, length, "frm.main.tab.settings.terms");
             lnkPPTermsHelp.Links[1].Tag = "frm.main.tab.settings.terms";
             // This continues the example: with 5-character terms text, the help link starts at 14
             // + 3 + 5 + 3 = 25.
             start = AppProperties.Localization.GetKey(lnkPPTermsHelp.Links[0].Tag.ToString()).Length + 3 + AppProperties.Localization.GetKey(lnkPPTermsHelp.Links[1].Tag.ToString()).Length + 3;
-            leng = AppProperties.Localization.GetKey("frm.main.tab.settings.need.help").Length;
-            lnkPPTermsHelp.Links.Add(start, leng, "frm.main.tab.settings.need.help");
+            length = AppProperties.Localization.GetKey("frm.main.tab.settings.need.help").Length;
+            lnkPPTermsHelp.Links.Add(start, length, "frm.main.tab.settings.need.help");
             lnkPPTermsHelp.Links[2].Tag = "frm.main.tab.settings.need.help";
             lnkUpdate.Text = AppProperties.Localization.GetKey(lnkUpdate.Tag.ToString());
             lblVersion.Text = AppProperties.Localization.GetKey(lblVersion.Tag.ToString());

@@ -44,7 +44,7 @@ namespace Galrivik.VPN.UI.Views
             VPNWrapper = new DralaTorWrapper();
             VPNWrapper.Disconnected += VpnWrapper_Disconnected;
             VPNWrapper.Connected += VPNWrapper_Connected;
-            VPNWrapper.Reconecting += VpnWrapper_Reconnecting;
+            VPNWrapper.Reconnecting += VpnWrapper_Reconnecting;
             VPNWrapper.ConnectException += VPNWrapper_ConnectException;
             VPNWrapper.VPNRemainingTrafficExceeded += VpnWrapper_VPNRemainingTrafficExceeded;
             VPNWrapper.AtomDependenciesMissing += VpnWrapper_AtomDependenciesMissing;
@@ -65,7 +65,7 @@ namespace Galrivik.VPN.UI.Views
             AppProperties.ISN = AppProperties.GetUninstallRegString(AppProperties.RegKeys.ISN) ?? string.Empty;
             AppProperties.ApplicationVersion = AppProperties.GetApplicationVersion();
             AppProperties.OsVer = AppProperties.GetOSVersion();
-            AppProperties.OsArhitecture = AppProperties.Is64Bit() ? "x64" : "x86";
+            AppProperties.OsArchitecture = AppProperties.Is64Bit() ? "x64" : "x86";
 
             // LanguageId is only replaced when the registry holds a non-empty value. Otherwise it
             // keeps its existing value.
@@ -258,7 +258,7 @@ namespace Galrivik.VPN.UI.Views
         //+++++++++++++++++Main Button Digital Prints+++++++++++++++++++      
         // Constants
         private GraphicsPath gpath;
-        private int scanButtonOffset = 0;
+        private int buttonPressOffset = 0;
         private float lightAngle = 20;
         bool blMouseHover = false;
 
@@ -292,14 +292,14 @@ namespace Galrivik.VPN.UI.Views
             // When pressed, the light turns to 200 and the fill shifts by 1 pixel, so the button
             // looks pushed in. buttonUp restores 20 and 0.
             lightAngle = 200;
-            scanButtonOffset = 1;
+            buttonPressOffset = 1;
             this.Invalidate();
         }
 
         protected void buttonUp()
         {
             lightAngle = 20;
-            scanButtonOffset = 0;
+            buttonPressOffset = 0;
             this.Invalidate();
         }
 
@@ -351,10 +351,10 @@ namespace Galrivik.VPN.UI.Views
 
             Rectangle shadeRect = backRect;
 
-            // The outer ring is inset 5 pixels and moved by scanButtonOffset. The inner face is
+            // The outer ring is inset 5 pixels and moved by buttonPressOffset. The inner face is
             // inset 4 more pixels, and its gradient rectangle is 1 pixel larger than the ellipse.
             shadeRect.Inflate(-5, -5);
-            shadeRect.Offset(scanButtonOffset, scanButtonOffset);
+            shadeRect.Offset(buttonPressOffset, buttonPressOffset);
             RectangleF shadeRectF = new RectangleF(shadeRect.X, shadeRect.Y, shadeRect.Width, shadeRect.Height);
             var shadeBrush = new LinearGradientBrush(
                 shadeRectF,
@@ -362,28 +362,28 @@ namespace Galrivik.VPN.UI.Views
                 buttonMarginColor,
                 GetLightAngle(lightAngle, btnConnect.Width, btnConnect.Height));
 
-            Blend bend = new Blend();
-            bend.Positions = new float[] { 0, 0.2f, 0.4f, 0.6f, 0.8f, 1 };
+            Blend blend = new Blend();
+            blend.Positions = new float[] { 0, 0.2f, 0.4f, 0.6f, 0.8f, 1 };
             // The factors stay at 0 up to position 0.2 and reach 1 at 0.8, so most of the colour
             // change happens across the middle of the button.
-            bend.Factors = new float[] { 0, 0, 0.2f, 0.4f, 1, 1 };
-            shadeBrush.Blend = bend;
+            blend.Factors = new float[] { 0, 0, 0.2f, 0.4f, 1, 1 };
+            shadeBrush.Blend = blend;
             g.FillEllipse(shadeBrush, shadeRectF);
             shadeRect.Inflate(-4, -4);
 
             Rectangle highlightRect = shadeRect;
             highlightRect.Inflate(1, 1);
-            var highRectF = new LinearGradientBrush(
+            var highlightBrush = new LinearGradientBrush(
                 highlightRect,
                 shadowColor,
                 highlightColor1,
                 GetLightAngle(lightAngle, btnConnect.Width, btnConnect.Height)
             );
-            Blend bend2 = new Blend();
-            bend2.Positions = new float[] { 0, 0.2f, 0.4f, 0.6f, 0.8f, 1 };
-            bend2.Factors = new float[] { 0, 0, 0.2f, 0.4f, 1, 1 };
-            highRectF.Blend = bend2;
-            g.FillEllipse(highRectF, shadeRect);
+            Blend blend2 = new Blend();
+            blend2.Positions = new float[] { 0, 0.2f, 0.4f, 0.6f, 0.8f, 1 };
+            blend2.Factors = new float[] { 0, 0, 0.2f, 0.4f, 1, 1 };
+            highlightBrush.Blend = blend2;
+            g.FillEllipse(highlightBrush, shadeRect);
 
             // Center the text
             StringFormat fmt = new StringFormat();
@@ -406,7 +406,7 @@ namespace Galrivik.VPN.UI.Views
                 fmt
             );
             shadeBrush.Dispose();
-            highRectF.Dispose();
+            highlightBrush.Dispose();
             brush.Dispose();
             fmt.Dispose();
 

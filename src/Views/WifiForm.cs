@@ -13,9 +13,9 @@ namespace Galrivik.VPN.UI.Views
         private Label lblActivateErrorMessage;
         private Button btnActivate;
         private Label lblTitle;
-        private PictureBox pictureBox1;
-        private Label label1;
-        private LinkLabel linkLabel1;
+        private PictureBox pctbTrayIcon;
+        private Label lblMessage;
+        private LinkLabel lnkLearnMore;
         private CheckBox chkDontShow;
         private IContainer components = null;
 
@@ -31,13 +31,13 @@ namespace Galrivik.VPN.UI.Views
             lblActivateErrorMessage.Text = AppProperties.Localization.GetKey("tab.signin.error.message.cant.open.browser", "");
             btnActivate.Text = AppProperties.Localization.GetKey("frm.wifi.btn.activate.text", "");
             lblTitle.Text = AppProperties.Localization.GetKey("frm.wifi.lbl.title.text", "");
-            label1.Text = AppProperties.Localization.GetKey("frm.wifi.label1.text", "");
+            lblMessage.Text = AppProperties.Localization.GetKey("frm.wifi.label1.text", "");
             // Must stay in step with the link area set below, which is measured from the same two
             // keys.
-            linkLabel1.Text = AppProperties.Localization.GetKey("frm.wifi.link.label1.text", "") + " " + AppProperties.Localization.GetKey("frm.wifi.link.learn.more", "");
+            lnkLearnMore.Text = AppProperties.Localization.GetKey("frm.wifi.link.label1.text", "") + " " + AppProperties.Localization.GetKey("frm.wifi.link.learn.more", "");
             // The link starts after the first text and its joining space, so a 144-character first
             // text gives a start of 145 and only the learn-more words are clickable.
-            linkLabel1.LinkArea = new LinkArea(AppProperties.Localization.GetKey("frm.wifi.link.label1.text", "").Length + 1, AppProperties.Localization.GetKey("frm.wifi.link.learn.more", "").Length);
+            lnkLearnMore.LinkArea = new LinkArea(AppProperties.Localization.GetKey("frm.wifi.link.label1.text", "").Length + 1, AppProperties.Localization.GetKey("frm.wifi.link.learn.more", "").Length);
             chkDontShow.Text = AppProperties.Localization.GetKey("frm.chk.dont.show.text", "");
         }
 
@@ -86,7 +86,7 @@ namespace Galrivik.VPN.UI.Views
             }
         }
 
-        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
+        private void lnkLearnMore_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
             // Hidden first so an earlier failure message does not linger after a successful open.
             lblActivateErrorMessage.Visible = false;
             try {
@@ -127,12 +127,12 @@ namespace Galrivik.VPN.UI.Views
             this.lblActivateErrorMessage = new Label();
             this.btnActivate = new Button();
             this.lblTitle = new Label();
-            this.pictureBox1 = new PictureBox();
-            this.label1 = new Label();
-            this.linkLabel1 = new LinkLabel();
+            this.pctbTrayIcon = new PictureBox();
+            this.lblMessage = new Label();
+            this.lnkLearnMore = new LinkLabel();
             this.chkDontShow = new CheckBox();
             ((ISupportInitialize)(this.pctbLogo)).BeginInit();
-            ((ISupportInitialize)(this.pictureBox1)).BeginInit();
+            ((ISupportInitialize)(this.pctbTrayIcon)).BeginInit();
             this.SuspendLayout();
             // 
             // btnClose
@@ -203,44 +203,44 @@ namespace Galrivik.VPN.UI.Views
             this.lblTitle.Text = "Your status: Unprotected";
             this.lblTitle.TextAlign = ContentAlignment.MiddleCenter;
             // 
-            // pictureBox1
+            // pctbTrayIcon
             // 
-            this.pictureBox1.Image = Properties.Resources.tray_icon;
-            this.pictureBox1.Location = new Point(0, 157);
-            this.pictureBox1.Name = "pictureBox1";
-            this.pictureBox1.Size = new Size(400, 126);
-            this.pictureBox1.SizeMode = PictureBoxSizeMode.CenterImage;
-            this.pictureBox1.TabIndex = 35;
-            this.pictureBox1.TabStop = false;
+            this.pctbTrayIcon.Image = Properties.Resources.tray_icon;
+            this.pctbTrayIcon.Location = new Point(0, 157);
+            this.pctbTrayIcon.Name = "pctbTrayIcon";
+            this.pctbTrayIcon.Size = new Size(400, 126);
+            this.pctbTrayIcon.SizeMode = PictureBoxSizeMode.CenterImage;
+            this.pctbTrayIcon.TabIndex = 35;
+            this.pctbTrayIcon.TabStop = false;
             // 
-            // label1
+            // lblMessage
             // 
-            this.label1.Font = new Font("Microsoft Sans Serif", 14F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.label1.ForeColor = Color.White;
-            this.label1.Location = new Point(0, 91);
-            this.label1.Name = "label1";
-            this.label1.Size = new Size(400, 63);
-            this.label1.TabIndex = 36;
-            this.label1.Text = "Your online privacy is at risk!";
-            this.label1.TextAlign = ContentAlignment.MiddleCenter;
+            this.lblMessage.Font = new Font("Microsoft Sans Serif", 14F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.lblMessage.ForeColor = Color.White;
+            this.lblMessage.Location = new Point(0, 91);
+            this.lblMessage.Name = "lblMessage";
+            this.lblMessage.Size = new Size(400, 63);
+            this.lblMessage.TabIndex = 36;
+            this.lblMessage.Text = "Your online privacy is at risk!";
+            this.lblMessage.TextAlign = ContentAlignment.MiddleCenter;
             // 
-            // linkLabel1
+            // lnkLearnMore
             // 
-            this.linkLabel1.DisabledLinkColor = Color.FromArgb(62, 103, 183);
-            this.linkLabel1.Font = new Font("Microsoft Sans Serif", 14F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
-            this.linkLabel1.ForeColor = Color.White;
-            this.linkLabel1.LinkArea = new LinkArea(145, 155);
-            this.linkLabel1.LinkColor = Color.FromArgb(62, 103, 183);
-            this.linkLabel1.Location = new Point(28, 296);
-            this.linkLabel1.Name = "linkLabel1";
-            this.linkLabel1.Size = new Size(344, 98);
-            this.linkLabel1.TabIndex = 37;
-            this.linkLabel1.TabStop = true;
-            this.linkLabel1.Text = "An exposed connection to a Wi-Fi network has been detected. Turn on DralaTor to benefit from state of the art encryption and full online privacy. Learn more";
-            this.linkLabel1.TextAlign = ContentAlignment.MiddleCenter;
-            this.linkLabel1.UseCompatibleTextRendering = true;
-            this.linkLabel1.VisitedLinkColor = Color.FromArgb(62, 103, 183);
-            this.linkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+            this.lnkLearnMore.DisabledLinkColor = Color.FromArgb(62, 103, 183);
+            this.lnkLearnMore.Font = new Font("Microsoft Sans Serif", 14F, FontStyle.Regular, GraphicsUnit.Pixel, ((byte)(0)));
+            this.lnkLearnMore.ForeColor = Color.White;
+            this.lnkLearnMore.LinkArea = new LinkArea(145, 155);
+            this.lnkLearnMore.LinkColor = Color.FromArgb(62, 103, 183);
+            this.lnkLearnMore.Location = new Point(28, 296);
+            this.lnkLearnMore.Name = "lnkLearnMore";
+            this.lnkLearnMore.Size = new Size(344, 98);
+            this.lnkLearnMore.TabIndex = 37;
+            this.lnkLearnMore.TabStop = true;
+            this.lnkLearnMore.Text = "An exposed connection to a Wi-Fi network has been detected. Turn on DralaTor to benefit from state of the art encryption and full online privacy. Learn more";
+            this.lnkLearnMore.TextAlign = ContentAlignment.MiddleCenter;
+            this.lnkLearnMore.UseCompatibleTextRendering = true;
+            this.lnkLearnMore.VisitedLinkColor = Color.FromArgb(62, 103, 183);
+            this.lnkLearnMore.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnkLearnMore_LinkClicked);
             // 
             // chkDontShow
             // 
@@ -262,9 +262,9 @@ namespace Galrivik.VPN.UI.Views
             this.ClientSize = new Size(400, 500);
             this.ControlBox = false;
             this.Controls.Add(this.chkDontShow);
-            this.Controls.Add(this.linkLabel1);
-            this.Controls.Add(this.label1);
-            this.Controls.Add(this.pictureBox1);
+            this.Controls.Add(this.lnkLearnMore);
+            this.Controls.Add(this.lblMessage);
+            this.Controls.Add(this.pctbTrayIcon);
             this.Controls.Add(this.lblTitle);
             this.Controls.Add(this.lblActivateErrorMessage);
             this.Controls.Add(this.btnActivate);
@@ -277,7 +277,7 @@ namespace Galrivik.VPN.UI.Views
             this.Text = "DralaTor";
             this.Load += new EventHandler(this.WifiForm_Load);
             ((ISupportInitialize)(this.pctbLogo)).EndInit();
-            ((ISupportInitialize)(this.pictureBox1)).EndInit();
+            ((ISupportInitialize)(this.pctbTrayIcon)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
         }
