@@ -41,7 +41,7 @@ namespace Galrivik.VPN.UI.Views
 
         private async void btnConnect_Click(object sender, EventArgs e)
         {
-            tabControlMain.SelectedIndex = 4;
+            tabControlMain.SelectedIndex = TABS.WAIT;
             lblConnectionErrorMessage.Visible = false;
             userThinksConnected = false;
 
@@ -167,7 +167,7 @@ namespace Galrivik.VPN.UI.Views
                 }
 
                 txtSearch.Text = "";
-                tabControlMain.SelectedIndex = 2;
+                tabControlMain.SelectedIndex = TABS.CONNECT;
             }
         }
 
@@ -197,7 +197,7 @@ namespace Galrivik.VPN.UI.Views
                                 lblWaitError.Text = AppProperties.Localization.GetKey("tab.wait.text.changing.location", "");
                                 lblWaitError.Tag = "tab.wait.text.changing.location";
                                 lblWaitError.Visible = true;
-                                tabControlMain.SelectedIndex = 4;
+                                tabControlMain.SelectedIndex = TABS.WAIT;
                             }));
                             // ChangingServers stays true across the disconnect-and-connect pair so
                             // handlers can tell a server switch from a user disconnect. The finally
@@ -221,7 +221,7 @@ namespace Galrivik.VPN.UI.Views
                         {
                             this.BeginInvoke(new Action(() =>
                             {
-                                tabControlMain.SelectedIndex = 2;
+                                tabControlMain.SelectedIndex = TABS.CONNECT;
                             }));
                         }
                     }
@@ -230,7 +230,7 @@ namespace Galrivik.VPN.UI.Views
                 {
                     this.BeginInvoke(new Action(() =>
                     {
-                        tabControlMain.SelectedIndex = 2;
+                        tabControlMain.SelectedIndex = TABS.CONNECT;
                     }));
                 }
                 finally
@@ -248,7 +248,7 @@ namespace Galrivik.VPN.UI.Views
                 lblWaitError.Text = AppProperties.Localization.GetKey("tab.wait.text.loading.locations", "") + " ";
                 lblWaitError.Tag = "tab.wait.text.loading.locations";
                 lblWaitError.Visible = true;
-                tabControlMain.SelectedIndex = 4;
+                tabControlMain.SelectedIndex = TABS.WAIT;
                 lblConnectionErrorMessage.Visible = false;
                 
                 await Task.Run(async () =>
@@ -277,7 +277,7 @@ namespace Galrivik.VPN.UI.Views
                                 }
                                 txtSearch.SelectedText = "";
                                 txtSearch.Select(0, 0);
-                                tabControlMain.SelectedIndex = 3;
+                                tabControlMain.SelectedIndex = TABS.LOCATIONS;
                                 this.ActiveControl = txtSearch;
                             }
                             catch (Exception)
@@ -286,7 +286,7 @@ namespace Galrivik.VPN.UI.Views
                                 lblConnectionErrorMessage.Text = AppProperties.Localization.GetKey("tab.connect.error.message.locations.cant.load", "");
                                 lblConnectionErrorMessage.Tag = "tab.connect.error.message.locations.cant.load";
                                 lblConnectionErrorMessage.Visible = true;
-                                tabControlMain.SelectedIndex = 2;
+                                tabControlMain.SelectedIndex = TABS.CONNECT;
                             }
                         }));
                     }
@@ -300,7 +300,7 @@ namespace Galrivik.VPN.UI.Views
                                 lblConnectionErrorMessage.Text = AppProperties.Localization.GetKey("tab.connect.error.message.locations.cant.load", "");
                                 lblConnectionErrorMessage.Tag = "tab.connect.error.message.locations.cant.load";
                                 lblConnectionErrorMessage.Visible = true;
-                                tabControlMain.SelectedIndex = 2;
+                                tabControlMain.SelectedIndex = TABS.CONNECT;
                             }));
                         }
                         else if (ex.InnerException != null && ex.InnerException.GetType().ToString() == "FirebaseAuthException")
@@ -311,7 +311,7 @@ namespace Galrivik.VPN.UI.Views
                                 lblConnectionErrorMessage.Text = AppProperties.Localization.GetKey("tab.connect.error.message.connection.auth.failed", "");
                                 lblConnectionErrorMessage.Tag = "tab.connect.error.message.connection.auth.failed";
                                 lblConnectionErrorMessage.Visible = true;
-                                tabControlMain.SelectedIndex = 2;
+                                tabControlMain.SelectedIndex = TABS.CONNECT;
                             }));
                         }
                         else
@@ -322,7 +322,7 @@ namespace Galrivik.VPN.UI.Views
                                 lblConnectionErrorMessage.Text = AppProperties.Localization.GetKey("tab.connect.error.message.locations.cant.load", "");
                                 lblConnectionErrorMessage.Tag = "tab.connect.error.message.locations.cant.load";
                                 lblConnectionErrorMessage.Visible = true;
-                                tabControlMain.SelectedIndex = 2;
+                                tabControlMain.SelectedIndex = TABS.CONNECT;
                             }));
                         }
                     }
@@ -498,7 +498,7 @@ namespace Galrivik.VPN.UI.Views
                     btnSettings.Visible = false;
                     btnMinimize.Visible = false;
                     pctbWaitAnimation.Visible = false;
-                    tabControlMain.SelectedIndex = 4;
+                    tabControlMain.SelectedIndex = TABS.WAIT;
                 }));
             }
         }
@@ -711,14 +711,14 @@ namespace Galrivik.VPN.UI.Views
                         lblConnectionErrorMessage.Visible = false;
                         ConnectTabCurrentState = ConnectTabState.Disconnected;
 
-                        tabControlMain.SelectedIndex = 2;
+                        tabControlMain.SelectedIndex = TABS.CONNECT;
                     }));
                 }
                 catch (Exception ex)
                 {
                     this.BeginInvoke(new Action(() =>
                     {
-                        tabControlMain.SelectedIndex = 0;
+                        tabControlMain.SelectedIndex = TABS.SIGNIN;
                     }));
                 }
             }
@@ -726,7 +726,7 @@ namespace Galrivik.VPN.UI.Views
             {
                 this.BeginInvoke(new Action(() =>
                 {
-                    tabControlMain.SelectedIndex = 0;
+                    tabControlMain.SelectedIndex = TABS.SIGNIN;
                 }));
             }
         }
@@ -736,7 +736,7 @@ namespace Galrivik.VPN.UI.Views
             lblWaitError.Text = AppProperties.Localization.GetKey("tab.wait.text.initializing", "");
             lblWaitError.Tag = "tab.wait.text.initializing";
             lblWaitError.Visible = true;
-            tabControlMain.SelectedIndex = 4;
+            tabControlMain.SelectedIndex = TABS.WAIT;
             StartTrialReminder();
             CheckInstalls();
             Task.Run(new Action(()=>
@@ -806,7 +806,7 @@ namespace Galrivik.VPN.UI.Views
         {
             this.InitializeSigning();
             this.InitializeSignup();
-            tabControlMain.SelectedIndex = 5;
+            tabControlMain.SelectedIndex = TABS.SIGNUP;
         }
 
         private void notifyIconSystray_MouseDoubleClick(object sender, MouseEventArgs e)

@@ -432,10 +432,7 @@ namespace Galrivik.VPN.UI.Views
 
                 // move to connected tab
                 ConnectTabCurrentState = MainForm.ConnectTabState.Connected;
-                // Tab index 2 is the page used for the connection state. Index 0, 1 and 4 serve
-                // other pages in the disconnect handler, so reordering the tabs breaks these
-                // literals.
-                this.tabControlMain.SelectedIndex = 2;
+                this.tabControlMain.SelectedIndex = TABS.CONNECT;
             }
         }
 
@@ -498,7 +495,7 @@ namespace Galrivik.VPN.UI.Views
                     this.lblWaitError.Tag = "tab.wait.text.closing";
                     this.lblWaitError.Visible = true;
 
-                    this.tabControlMain.SelectedIndex = 4;
+                    this.tabControlMain.SelectedIndex = TABS.WAIT;
 
                 }
                 else
@@ -506,17 +503,17 @@ namespace Galrivik.VPN.UI.Views
                     ConnectTabCurrentState = MainForm.ConnectTabState.Disconnected;
 
                     // move to connect tab
-                    if ((this.tabControlMain.SelectedIndex == 1) || (this.tabControlMain.SelectedIndex == 0))
+                    if ((this.tabControlMain.SelectedIndex == TABS.SETTINGS) || (this.tabControlMain.SelectedIndex == TABS.SIGNIN))
                     {
-                        this.tabControlMain.SelectedIndex = 0;
+                        this.tabControlMain.SelectedIndex = TABS.SIGNIN;
                     }
-                    else if (this.tabControlMain.SelectedIndex == 6)
+                    else if (this.tabControlMain.SelectedIndex == TABS.ACTIVATE)
                     {
                         // wait for tab
                     }
                     else if (!this.signingOut)
                     {
-                        this.tabControlMain.SelectedIndex = 2;
+                        this.tabControlMain.SelectedIndex = TABS.CONNECT;
                     }
                 }
             }

@@ -359,7 +359,7 @@ namespace Galrivik.VPN.UI.Views
 
             // Every path that reaches here ends on tab 2. Only the Connected and Reconnecting
             // early returns above skip it.
-            tabControlMain.SelectedIndex = 2;
+            tabControlMain.SelectedIndex = TABS.CONNECT;
         }
 
         /// <summary>
@@ -391,14 +391,14 @@ namespace Galrivik.VPN.UI.Views
                 {
 					// Tab 6 is the bandwidth-exceeded page. It is not reopened if it is already
 					// showing or if a notification window is open.
-					if (tabControlMain.SelectedIndex != 6 && frmNotify == null)
+					if (tabControlMain.SelectedIndex != TABS.ACTIVATE && frmNotify == null)
 					{
 						lblActivateErrorMessage.Visible = false;
 						lblBandwidthExceeded.Visible = true;
 
                         userThinksConnected = false;
 
-						tabControlMain.SelectedIndex = 6;
+						tabControlMain.SelectedIndex = TABS.ACTIVATE;
 					}
 				}
 			}));
@@ -436,7 +436,7 @@ namespace Galrivik.VPN.UI.Views
 				btnMinimize.Visible = false;
 				pctbWaitAnimation.Visible = false;
 
-				tabControlMain.SelectedIndex = 4;
+				tabControlMain.SelectedIndex = TABS.WAIT;
 			}));
 
 
@@ -477,9 +477,9 @@ namespace Galrivik.VPN.UI.Views
         {
             // On the bandwidth-exceeded tab, close acts as "back" to tab 2 and does not close the
             // window.
-            if(tabControlMain.SelectedIndex == 6)
+            if(tabControlMain.SelectedIndex == TABS.ACTIVATE)
             {
-                tabControlMain.SelectedIndex = 2;
+                tabControlMain.SelectedIndex = TABS.CONNECT;
             } else if (blInstallsOK)
             {
                 // Once installs are OK, close either hides to the tray or exits fully, based on
@@ -539,7 +539,7 @@ namespace Galrivik.VPN.UI.Views
 
                 lblWaitError.Visible = true;
                 // Tab 4 is the wait screen, shown while the login request runs.
-                tabControlMain.SelectedIndex = 4;
+                tabControlMain.SelectedIndex = TABS.WAIT;
                 lblErrorMessage.Visible = false;
                 userEmail = txtEmail.Text.Trim();
                 userPassword = txtPassword.Text;
@@ -604,7 +604,7 @@ namespace Galrivik.VPN.UI.Views
 
                                     btnLogOut.Text = AppProperties.Localization.GetKey("tab.settings.btn.logout.text.signout");
                                     btnLogOut.Tag = "tab.settings.btn.logout.text.signout";
-                                    tabControlMain.SelectedIndex = 0;
+                                    tabControlMain.SelectedIndex = TABS.SIGNIN;
                                 }));
                                 return;
                             }
@@ -627,7 +627,7 @@ namespace Galrivik.VPN.UI.Views
                                 lnkGoUnlimited.Visible = !AppProperties.IsPaidUser;
                                 lblConnectionErrorMessage.Visible = false;
                                 ConnectTabCurrentState = ConnectTabState.Disconnected;
-                                tabControlMain.SelectedIndex = 2;
+                                tabControlMain.SelectedIndex = TABS.CONNECT;
                             }));
                         }
                         else
@@ -641,7 +641,7 @@ namespace Galrivik.VPN.UI.Views
 
                                 btnLogOut.Text = AppProperties.Localization.GetKey("tab.settings.btn.logout.text.signout");
                                 btnLogOut.Tag = "tab.settings.btn.logout.text.signout";
-                                tabControlMain.SelectedIndex = 0;
+                                tabControlMain.SelectedIndex = TABS.SIGNIN;
                             }));
                         }
                     }
@@ -660,7 +660,7 @@ namespace Galrivik.VPN.UI.Views
                             // failure paths above set the sign-out text.
                             btnLogOut.Text = AppProperties.Localization.GetKey("tab.settings.btn.logout.text.signin");
                             btnLogOut.Tag = "tab.settings.btn.logout.text.signin";
-                            tabControlMain.SelectedIndex = 0;
+                            tabControlMain.SelectedIndex = TABS.SIGNIN;
                         }));
                     }
 				});
@@ -692,7 +692,7 @@ namespace Galrivik.VPN.UI.Views
 		private void btnSettings_Click(object sender, EventArgs e)
         {
             LoadTabSettings();
-            tabControlMain.SelectedIndex = 1;
+            tabControlMain.SelectedIndex = TABS.SETTINGS;
 		}
 
 		/// <summary>

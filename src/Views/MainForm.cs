@@ -259,7 +259,7 @@ namespace Galrivik.VPN.UI.Views
         // Constants
         private GraphicsPath gpath;
         private int buttonPressOffset = 0;
-        private float lightAngle = 20;
+        private float lightAngle = Angle.Up;
         bool blMouseHover = false;
 
 
@@ -291,14 +291,14 @@ namespace Galrivik.VPN.UI.Views
         {
             // When pressed, the light turns to 200 and the fill shifts by 1 pixel, so the button
             // looks pushed in. buttonUp restores 20 and 0.
-            lightAngle = 200;
+            lightAngle = Angle.Down;
             buttonPressOffset = 1;
             this.Invalidate();
         }
 
         protected void buttonUp()
         {
-            lightAngle = 20;
+            lightAngle = Angle.Up;
             buttonPressOffset = 0;
             this.Invalidate();
         }
