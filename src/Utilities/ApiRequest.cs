@@ -134,8 +134,7 @@ namespace Galrivik.VPN.UI.Utilities
 
         public ApiResponse ApiCallDispatch()
         {
-            var myJObject = GetRequestContent();
-            string postData = myJObject.ToString();
+            string postData = GetRequestContent().ToString();
 
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(ApiUrl);
             httpWebRequest.ContentType = "application/json";

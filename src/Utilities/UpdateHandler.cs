@@ -35,7 +35,7 @@ namespace Galrivik.VPN.UI.Utilities
                 psi.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
                 psi.Verb = "runas";
 
-                Process p = Process.Start(psi);
+                Process.Start(psi);
                 Environment.Exit(0);
             }
             catch (Exception ex)

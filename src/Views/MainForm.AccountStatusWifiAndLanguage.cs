@@ -4,7 +4,6 @@ using Galrivik.VPN.UI.Utilities;
 
 using System;
 using System.Collections.Generic;
-using System.IO.Compression;
 using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using Newtonsoft.Json;
@@ -42,8 +41,8 @@ namespace Galrivik.VPN.UI.Views
         private void SetLimitedUI()
         {
             lnkGoUnlimited.Visible = true;
-            lnkSettingsGoUnlimited.Visible = isSignedIn ? true : false;
-            lnkGoUnlimitedKS.Visible = isSignedIn ? true : false;
+            lnkSettingsGoUnlimited.Visible = isSignedIn;
+            lnkGoUnlimitedKS.Visible = isSignedIn;
             lblAccountTypeValue.Text = isSignedIn ? AppProperties.Localization.GetKey("tab.settings.account.type.limited"): "N/A";
             this.tltSettingsExplain.SetToolTip(this.chkKillSwitch, AppProperties.Localization.GetKey("tab.settings.check.box.kill.switch.description"));
         }
@@ -135,7 +134,7 @@ namespace Galrivik.VPN.UI.Views
                 api.AddMethod(ApiRequest.MethodCheckPaid());
                 api.AddMethod(ApiRequest.MethodGetUserOffer());
                 var result = api.ApiCallDispatch();
-                if (result.CheckPaid.status == true)
+                if (result.CheckPaid.status)
                 {
                     lastCheckPaid = DateTime.Now;
                     // An empty or null account type from the server is treated as "basic".
@@ -172,7 +171,7 @@ namespace Galrivik.VPN.UI.Views
                 // The offer result is applied even when the paid check failed. A false status
                 // clears the offer, which stops the OfferForm from appearing on the next reminder
                 // tick.
-                if (result.GetUserOffer.status == true)
+                if (result.GetUserOffer.status)
                 {
                     AppProperties.PriceOffer = result.GetUserOffer.price;
                     AppProperties.PricePeriodOffer = result.GetUserOffer.period;

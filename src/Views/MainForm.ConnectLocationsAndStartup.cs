@@ -10,11 +10,9 @@ using Atom.SDK.Core.Models;
 using Atom.SDK.Core.Enumerations;
 using System.Diagnostics;
 using System.Resources;
-using System.ServiceProcess;
 using Atom.SDK.Net;
 using Microsoft.Win32;
 using Newtonsoft.Json.Linq;
-using System.Management;
 using Galrivik.VPN.UI.Utilities;
 using Galrivik.VPN.UI.SDK;
 
@@ -435,10 +433,9 @@ namespace Galrivik.VPN.UI.Views
                     {
                         TimeSpan runningTime = DateTime.Now - connectionStart;
 
-                        // Seconds.Round on a whole number has no effect, so this is the running
-                        // time with days removed. For 1 day, 3 h, 4 min and 5 s it gives 03:04:05,
-                        // and the day part is added separately below.
-                        TimeSpan since = new TimeSpan(runningTime.Hours, runningTime.Minutes, Convert.ToInt32(Math.Round(runningTime.Seconds * 1.0)));
+                        // The running time with days removed. For 1 day, 3 h, 4 min and 5 s it gives
+                        // 03:04:05, and the day part is added separately below.
+                        TimeSpan since = new TimeSpan(runningTime.Hours, runningTime.Minutes, runningTime.Seconds);
 
                         string days = "";
                         // Two or more days use the plural key and exactly one day uses the

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography.X509Certificates;
-using System.ServiceProcess;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Galrivik.VPN.UI.Properties;

@@ -52,7 +52,7 @@ namespace Galrivik.VPN.UI.Views
                     {
                         try
                         {
-                            bool isSignedOut = await VPNWrapper.Logout().ConfigureAwait(false);
+                            await VPNWrapper.Logout().ConfigureAwait(false);
                             AppProperties.PID = "";
                             AppProperties.DeleteAppRegString(AppProperties.RegKeys.PID, true);
                         }
@@ -876,11 +876,10 @@ namespace Galrivik.VPN.UI.Views
                     var api = new ApiRequest(AppProperties.ApiUrl);
                     api.AddMethod(ApiRequest.MethodCheckForUpdate());
 
-                    var response = new ApiResponse();
-                    response = api.ApiCallDispatch();
+                    var response = api.ApiCallDispatch();
 
                     // A missing result or a false status shows no dialog; the spinner is hidden.
-                    if (response.CheckForUpdate != null && response.CheckForUpdate.status == true)
+                    if (response.CheckForUpdate != null && response.CheckForUpdate.status)
                     {
                         AppProperties.ApiUpdateStatus = response.CheckForUpdate.status;
                         AppProperties.ApiUpdateVersion = response.CheckForUpdate.version;

@@ -705,8 +705,8 @@ namespace Galrivik.VPN.UI.Views
 
 			// Startup and minimize settings are stored as strings. Any non-empty value counts as
 			// on.
-			chkStart.Checked = !string.IsNullOrEmpty(AppProperties.GetStartup()) ? true : false;
-			chkMinimize.Checked = !string.IsNullOrEmpty(AppProperties.MinimizeWhenConnected) ? true : false;
+			chkStart.Checked = !string.IsNullOrEmpty(AppProperties.GetStartup());
+			chkMinimize.Checked = !string.IsNullOrEmpty(AppProperties.MinimizeWhenConnected);
             // The kill switch shows as checked only for paid users, even when the stored setting
             // is on.
             chkKillSwitch.Checked = AppProperties.IsPaidUser && AppProperties.KillSwitch;

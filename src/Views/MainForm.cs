@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using System.ServiceProcess;
 using System.Collections.Generic;
 using System;
 using System.Drawing;
@@ -92,34 +91,12 @@ namespace Galrivik.VPN.UI.Views
             // KillSwitch is off when no value is stored. The four flags below are on when no value
             // is stored.
             var falseEquivalents = new List<string> { "false", "0" };
-            AppProperties.KillSwitch = (falseEquivalents.Contains(AppProperties.GetAppRegString(AppProperties.RegKeys.KILLSWITCH, true) ?? "false")
-                ? 0
-                : 1) != 0;
+            AppProperties.KillSwitch = !falseEquivalents.Contains(AppProperties.GetAppRegString(AppProperties.RegKeys.KILLSWITCH, true) ?? "false");
+            AppProperties.ShowOffer = !falseEquivalents.Contains(AppProperties.GetAppRegString(AppProperties.RegKeys.SHOWOFFER, true) ?? "true");
+            AppProperties.ShowTrialReminder = !falseEquivalents.Contains(AppProperties.GetAppRegString(AppProperties.RegKeys.SHOWTRIALREMINDER, true) ?? "true");
+            AppProperties.ShowWifiWarning = !falseEquivalents.Contains(AppProperties.GetAppRegString(AppProperties.RegKeys.SHOWWIFIWARNING, true) ?? "true");
+            AppProperties.RunInBackground = !falseEquivalents.Contains(AppProperties.GetAppRegString(AppProperties.RegKeys.RUNINBACKGROUND, true) ?? "true");
 
-            falseEquivalents = new List<string> { "false", "0" };
-            AppProperties.ShowOffer = (falseEquivalents.Contains(AppProperties.GetAppRegString(AppProperties.RegKeys.SHOWOFFER, true) ??
-                                                                 "true")
-                ? 0
-                : 1) != 0;
-
-            falseEquivalents = new List<string> { "false", "0" };
-            AppProperties.ShowTrialReminder = (falseEquivalents.Contains(AppProperties.GetAppRegString(AppProperties.RegKeys.SHOWTRIALREMINDER, true) ??
-                                                                 "true")
-                ? 0
-                : 1) != 0;
-
-           falseEquivalents = new List<string> { "false", "0" };
-            AppProperties.ShowWifiWarning = (falseEquivalents.Contains(AppProperties.GetAppRegString(AppProperties.RegKeys.SHOWWIFIWARNING, true) ??
-                                                                 "true")
-                ? 0
-                : 1) != 0;
-            
-            falseEquivalents = new List<string> { "false", "0" };
-            AppProperties.RunInBackground = (falseEquivalents.Contains(AppProperties.GetAppRegString(AppProperties.RegKeys.RUNINBACKGROUND, true) ??
-                                                                 "true")
-                ? 0
-                : 1) != 0;
-            
             AppProperties.LastSentNotification =
                 AppProperties.GetAppRegString(AppProperties.RegKeys.LASTSENTNOTIF, true) ?? string.Empty;
 
@@ -250,7 +227,7 @@ namespace Galrivik.VPN.UI.Views
             // The gradient angle is tilted by the aspect ratio. For example, with a 100 by 100
             // button the ratio is 0 and 20 stays 20. With 150 by 100 the ratio is -0.5, so the
             // angle becomes 20 + 7.5 = 27.5.
-            float ratio = 1 - ((float)width / (float)height);
+            float ratio = 1 - ((float)width / height);
             float offset = angle - (15.0F * ratio);
             return offset;
         }
