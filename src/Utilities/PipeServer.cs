@@ -5,7 +5,7 @@ using System.Text;
 
 namespace Galrivik.VPN.UI.Utilities
 {
-    public delegate void DelegateMessage(string Reply);
+    public delegate void DelegateMessage(string message);
 
     /// <summary>
     /// Serves one message on a named pipe: Listen returns at once, and PipeMessage is raised on a
